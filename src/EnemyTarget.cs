@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class EnemyTarget : MonoBehaviour
+{
+    
+    GameObject enemyTarget;
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    protected void OnTriggerEnter(Collider other)
+    {
+        // Only enemies with the Enemy or EnemyTutorial tag are kept, and a later one replaces an
+        // earlier one.
+        if(other.gameObject.tag=="Enemy"|| other.gameObject.tag=="EnemyTutorial")
+        enemyTarget = other.gameObject;
+    }
+
+    protected void OnTriggerExit(Collider other)
+    {
+        // Any collider leaving the trigger clears the target, even if it was not the tracked
+        // enemy.
+        enemyTarget = null;
+    }
+
+    public GameObject EnemyJudement()
+    {
+        return enemyTarget;
+    }
+}

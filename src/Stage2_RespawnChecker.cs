@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps the death flags across scene loads; only the first instance is kept.
+/// </summary>
+public class Stage2_RespawnChecker : MonoBehaviour
+{
+    public bool[] isDead;
+
+    private void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+
+        // Any later copy destroys itself, so enemy deaths recorded by the first instance are kept.
+        if (FindObjectsOfType<Stage2_RespawnChecker>().Length > 1)
+        {
+            Destroy(gameObject);
+        }
+    }
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
