@@ -74,7 +74,7 @@ public class ActiveSwitch : MonoBehaviour
         {
             // Later checks in this same frame can set m_Overlay active again after the NEXT pause
             // state turns it off here.
-            if (m_PauseManager.m_PauseState == PauseManager.PauseState.NEXT)
+            if (m_PauseManager.m_PauseState == PauseState.NEXT)
             {
                 m_Overlay.SetActive(false);
                 if (GameObject.Find("WaterOverlay") != null)

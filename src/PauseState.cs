@@ -10,5 +10,6 @@ public enum PauseState
     /// <summary>
     /// ポースOFF
     /// </summary>
-    OFF
+    OFF,
+    NEXT
 }

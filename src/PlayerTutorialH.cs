@@ -1,39 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum PlayerStateH
-{
-    IDLE,           //待機
-    PLAY,           //操作可能
-    DEAD,           //死亡時
-    WATER,          //水を出している時
-    PUSH,           //急な敵対策行動
-    DOWN,           //足下のスポットライトを落とす
-    GIRLHELP,       //女の子に押される
-}
-
-
-public enum PlayerMoveStateH
-{
-    IDLE,
-    MOVE,
-    DOWN,
-    DEATH,
-    WATER_NOMOVE,
-    NR_GIRLHELP,
-}
-
-public enum KeepHandStateH
-{
-    KEEP,
-    NOKEEP,
-}
-
-public enum PlayerPauseH
-{
-    NOPAUSE,
-    PAUSENOW,
-}
 
 
 
