@@ -111,3 +111,24 @@ public class SceneTests
         Assert.Throws<KeyNotFoundException>(() => set.GetSceneName(SceneType.Stage2));
     }
 }
+
+public class DirectorSceneChangeTests
+{
+    [Fact]
+    public void AStoppedTimelineChangesSceneOnce()
+    {
+        Stage.Boot("OP", () =>
+        {
+            var timeline = new UnityEngine.Timeline.TimelineAsset();
+            timeline.CreateTrack<SubtitleTrack>().CreateClip<SubtitleClip>().duration = 1;
+            var go = new GameObject("Timeline");
+            var director = go.AddComponent<UnityEngine.Playables.PlayableDirector>();
+            director.playableAsset = timeline;
+            director.Play();
+            Host.Set(go.AddComponent<TimelineSceneChange>(), "sceneType", SceneType.Stage1);
+        });
+        Assert.Equal("OP", SceneMgr.GetInstance().GetSceneName());
+        Assert.True(Host.RunUntil(() => SceneMgr.GetInstance().GetSceneName() == "Stage1", 2));
+        Assert.Equal("OP", SceneMgr.GetInstance().GetPrevSceneName());
+    }
+}
