@@ -31,8 +31,8 @@ public static class Program
         Host.Set(go.AddComponent<SceneMgr>(), "m_SceneTypes", table);
 
         var sound = new GameObject("SoundMgr").AddComponent<SoundMgr>();
-        Host.Set(sound, "m_BGMs", Enum.GetNames(typeof(BGMNumbers)).Skip(1).Select(n => Host.Clip("BGM_" + n, 60)).ToArray());
-        Host.Set(sound, "m_SEs", Enum.GetNames(typeof(SENumbers)).Skip(1).Select(n => Host.Clip("SE_" + n, 1)).ToArray());
-        Host.Set(sound, "m_Voices", Enum.GetNames(typeof(VoiceNumbers)).Skip(1).Select(n => Host.Clip("Voice_" + n, 2)).ToArray());
+        Host.Set(sound, "m_BGMs", Enum.GetNames(typeof(BGMNumbers)).Where(n => n != "NULL").Select(n => Host.Clip("BGM_" + n, 60)).ToArray());
+        Host.Set(sound, "m_SEs", Enum.GetNames(typeof(SENumbers)).Where(n => n != "NULL").Select(n => Host.Clip("SE_" + n, 1)).ToArray());
+        Host.Set(sound, "m_Voices", Enum.GetNames(typeof(VoiceNumbers)).Where(n => n != "NULL").Select(n => Host.Clip("Voice_" + n, 2)).ToArray());
     }
 }

@@ -88,7 +88,7 @@ public class SoundMgr : MonoBehaviour
 
       if (Instance == null)
       {
-        Debug.LogError("SceneMgr Instance Error");
+        Debug.LogError("SoundMgr Instance Error");
       }
     }
     return Instance;
@@ -257,7 +257,7 @@ public class SoundMgr : MonoBehaviour
   {
     // Out-of-range indices count as "same" so callers return without indexing the array.
     return CheckAudioClips(m_BGMs, index) ||                    //BGM番号が範囲内かのチェック
-        m_BGMSrc == m_BGMs[index];         //再生するBGMが現在再生してるものと同じか
+        m_BGMSrc.clip == m_BGMs[index];    //再生するBGMが現在再生してるものと同じか
   }
 
   //===================================
@@ -327,18 +327,22 @@ public class SoundMgr : MonoBehaviour
     //再生するSEの番号を整数型に
     int n = (int)num;
 
-    // The SE number is used both to check the clip array and to pick a source, so it must also be
-    // below 10.
+    // The SE number checks the clip array; every source holding that SE is stopped.
     if (CheckAudioClips(m_SEs, n))
       return;
-    // Loop is cleared before Stop so the source counts as free afterwards.
-    m_SESrcs[n].loop = false;
+    foreach (var src in m_SESrcs)
+    {
+      if (src.clip != m_SEs[n])
+        continue;
+      // Loop is cleared before Stop so the source counts as free afterwards.
+      src.loop = false;
 
-    // プレイ中のSEを停止
-    m_SESrcs[n].Stop();
+      // プレイ中のSEを停止
+      src.Stop();
 
-    // SEに設定されたAudioClipを消す
-    m_SESrcs[n].clip = null;
+      // SEに設定されたAudioClipを消す
+      src.clip = null;
+    }
   }
 
 
