@@ -19,6 +19,7 @@ namespace UnityEngine
         public Color color { get => values.TryGetValue("_Color", out object v) ? (Color)v : Color.white; set => SetColor("_Color", value); }
         public void SetColor(string n, Color c) => values[n] = c;
         public void SetFloat(string n, float f) => values[n] = f;
+        public float GetFloat(string n) => values.TryGetValue(n, out object v) ? (float)v : 0;
         public void EnableKeyword(string k) => keywords.Add(k);
     }
 
