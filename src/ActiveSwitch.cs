@@ -90,16 +90,15 @@ public class ActiveSwitch : MonoBehaviour
                 {
                     m_Overlay.SetActive(true);
                 }
-                else if (!m_TutorialCollider.isHit && m_TipsUIFade.TipsFadeEnd && GameObject.Find("WaterOver") == null)
+                else if (!m_TutorialCollider.isHit && m_TipsUIFade.TipsFadeEnd && GameObject.Find("WaterOverlay") == null)
                 {
                     m_Overlay.SetActive(true);
                 }
 
                 if (!m_TutorialCollider.isHit && m_TipsUIFade.TipsFadeEnd)
                 {
-                    // Searches for "WaterOver", which is a different name from "WaterOverlay" used
-                    // in Start.
-                    if (GameObject.Find("WaterOver") != null)
+                    // Searches for "WaterOverlay", the name used in Start.
+                    if (GameObject.Find("WaterOverlay") != null)
                     {
                         m_WaterOverlay.SetActive(true);
                     }
@@ -107,7 +106,7 @@ public class ActiveSwitch : MonoBehaviour
                 }
                 else
                 {
-                    if (GameObject.Find("WaterOver") != null)
+                    if (GameObject.Find("WaterOverlay") != null)
                     {
                         m_WaterOverlay.SetActive(false);
                     }

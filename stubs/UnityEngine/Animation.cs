@@ -64,6 +64,8 @@ namespace UnityEngine
             {
                 if (!a.enabled) continue;
                 foreach (int l in a.times.Keys.ToList()) a.times[l] += Time.deltaTime * a.speed;
+                // IK goals hold for one pass, as in the engine: OnAnimatorIK sets them anew each frame.
+                a.ik.Clear();
                 for (int l = 0; l < a.layers.Count; l++)
                     foreach (MonoBehaviour m in a.gameObject.components.OfType<MonoBehaviour>().ToList())
                         if (m.enabled && m.started) m.Send("OnAnimatorIK", l);

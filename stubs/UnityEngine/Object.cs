@@ -139,13 +139,14 @@ namespace UnityEngine
         }
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
+        internal bool prefab;
         public GameObject(string name, params Type[] types) : this(name, true)
         {
             foreach (Type t in types) AddComponent(t);
         }
 
         public bool activeSelf => m_Active;
-        public bool activeInHierarchy => !destroyed && m_Active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public bool activeInHierarchy => !destroyed && !prefab && m_Active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public SceneManagement.Scene scene => new SceneManagement.Scene(sceneHandle);
 
         public void SetActive(bool value)
@@ -315,8 +316,16 @@ namespace UnityEngine
             MethodInfo m = Method(GetType(), name);
             if (m == null) return false;
             var ps = m.GetParameters();
-            object r = m.Invoke(this, ps.Length == 0 ? null : new[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) });
-            if (r is System.Collections.IEnumerator e) StartCoroutine(e);
+            try
+            {
+                object r = m.Invoke(this, ps.Length == 0 ? null : new[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) });
+                if (r is System.Collections.IEnumerator e) StartCoroutine(e);
+            }
+            catch (TargetInvocationException e)
+            {
+                // As in the engine, a script's exception is logged and the frame goes on.
+                Debug.LogError(e.InnerException);
+            }
             return true;
         }
         internal bool Has(string name) => Method(GetType(), name) != null;

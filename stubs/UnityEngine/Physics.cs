@@ -200,7 +200,8 @@ namespace UnityEngine
             var hits = new List<RaycastHit>();
             foreach (Collider c in Colliders())
             {
-                if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
+                // As in the engine, a ray starting inside a collider does not hit it.
+                if ((layerMask & (1 << c.gameObject.layer)) == 0 || c.bounds.Contains(origin)) continue;
                 float t = Hit(c.bounds, origin, d, out Vector3 n);
                 if (t >= 0 && t <= maxDistance)
                     hits.Add(new RaycastHit { collider = c, m_Distance = t, point = origin + d * t, normal = n == Vector3.zero ? -d : n });
