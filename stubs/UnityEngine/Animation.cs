@@ -33,8 +33,13 @@ namespace UnityEngine
         public float GetFloat(string name) => Get<float>(name);
         public void SetTrigger(string name) { parameters[name] = true; Play(name); }
 
-        public void Play(string state, int layer = 0, float normalizedTime = 0) { states[layer < 0 ? 0 : layer] = state; times[layer < 0 ? 0 : layer] = normalizedTime; }
-        public void CrossFade(string state, float transition, int layer = 0) => Play(state, layer);
+        // Without controller data a state is known by name alone, so layer -1 enters it on every layer.
+        public void Play(string state, int layer = -1, float normalizedTime = 0)
+        {
+            for (int l = 0; l < layers.Count; l++)
+                if (layer < 0 || layer == l) { states[l] = state; times[l] = normalizedTime; }
+        }
+        public void CrossFade(string state, float transition, int layer = -1) => Play(state, layer);
         public int GetLayerIndex(string name)
         {
             if (!layers.Contains(name)) layers.Add(name);

@@ -39,19 +39,16 @@ namespace UnityEngine
         public bool enabled { get => m_Enabled; set => m_Enabled = value; }
         public bool isTrigger { get; set; }
         public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
-        internal virtual Vector3 LocalSize => Vector3.one;
         internal virtual Vector3 LocalCenter => Vector3.zero;
+        // Half the size of the world-aligned box around the turned, scaled shape.
+        internal virtual Vector3 Extents(Vector3 scale, Quaternion r) => Vector3.zero;
         public Bounds bounds
         {
             get
             {
-                Vector3 s = Vector3.Scale(transform.lossyScale, LocalSize);
+                Vector3 s = transform.lossyScale;
                 s = new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z));
-                // The box turned by the rotation, enclosed in an axis-aligned box.
-                Quaternion r = transform.rotation;
-                Vector3 ax = r * new Vector3(s.x, 0, 0), ay = r * new Vector3(0, s.y, 0), az = r * new Vector3(0, 0, s.z);
-                Vector3 size = new Vector3(Math.Abs(ax.x) + Math.Abs(ay.x) + Math.Abs(az.x), Math.Abs(ax.y) + Math.Abs(ay.y) + Math.Abs(az.y), Math.Abs(ax.z) + Math.Abs(ay.z) + Math.Abs(az.z));
-                return new Bounds(transform.TransformPoint(LocalCenter), size);
+                return new Bounds(transform.TransformPoint(LocalCenter), Extents(s, transform.rotation) * 2);
             }
         }
     }
@@ -60,16 +57,21 @@ namespace UnityEngine
     {
         public Vector3 size { get; set; } = Vector3.one;
         public Vector3 center { get; set; }
-        internal override Vector3 LocalSize => size;
         internal override Vector3 LocalCenter => center;
+        internal override Vector3 Extents(Vector3 scale, Quaternion r)
+        {
+            Vector3 e = Vector3.Scale(scale, size) * 0.5f;
+            Vector3 ax = r * new Vector3(e.x, 0, 0), ay = r * new Vector3(0, e.y, 0), az = r * new Vector3(0, 0, e.z);
+            return new Vector3(Math.Abs(ax.x) + Math.Abs(ay.x) + Math.Abs(az.x), Math.Abs(ax.y) + Math.Abs(ay.y) + Math.Abs(az.y), Math.Abs(ax.z) + Math.Abs(ay.z) + Math.Abs(az.z));
+        }
     }
 
     public class SphereCollider : Collider
     {
         public float radius { get; set; } = 0.5f;
         public Vector3 center { get; set; }
-        internal override Vector3 LocalSize => Vector3.one * radius * 2;
         internal override Vector3 LocalCenter => center;
+        internal override Vector3 Extents(Vector3 scale, Quaternion r) => Vector3.one * radius * Math.Max(scale.x, Math.Max(scale.y, scale.z));
     }
 
     public class CapsuleCollider : Collider
@@ -77,8 +79,14 @@ namespace UnityEngine
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2;
         public Vector3 center { get; set; }
-        internal override Vector3 LocalSize => new Vector3(radius * 2, Math.Max(height, radius * 2), radius * 2);
         internal override Vector3 LocalCenter => center;
+        // An upright capsule: the segment between the two sphere centres, widened by the radius.
+        internal override Vector3 Extents(Vector3 scale, Quaternion r)
+        {
+            float rad = radius * Math.Max(scale.x, scale.z);
+            Vector3 axis = r * new Vector3(0, Math.Max(0, height * scale.y * 0.5f - rad), 0);
+            return new Vector3(Math.Abs(axis.x) + rad, Math.Abs(axis.y) + rad, Math.Abs(axis.z) + rad);
+        }
     }
 
 

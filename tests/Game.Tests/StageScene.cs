@@ -137,6 +137,7 @@ public static class StageScene
         var tutorial = new GameObject("Tutorial").AddComponent<TutorialManager>();
         tutorial.m_Narration = Enumerable.Range(0, 4).Select(i => new GameObject("Narration" + i)).ToArray();
         Host.Set(tutorial, "zimaku", new GameObject("Zimaku"));
+        new GameObject("TutorialPoint1").transform.position = new Vector3(0, 3, -5);
         new GameObject("TutorialCollider").transform.position = new Vector3(0, -100, 0);
         GameObject.Find("TutorialCollider").AddComponent<TutorialCollider>();
 
