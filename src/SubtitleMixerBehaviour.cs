@@ -43,7 +43,9 @@ public class SubtitleMixerBehaviour : PlayableBehaviour
             }
         }
 
-        // Written on every frame the graph processes.
+        // Written on every frame the graph processes, and remembered so that a change made
+        // elsewhere becomes the new fallback text.
+        m_AssignedText = blendedText;
         m_TrackBinding.text = blendedText;
     }
 }
