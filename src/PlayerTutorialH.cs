@@ -99,7 +99,7 @@ public class PlayerTutorialH : MonoBehaviour
     AudioSource m_AudioSource;
 
     PlayerCamera m_PlayerCamera;
-    PlayerBullet playerBullet;          //PlayBulletの中にある変数やメソッドを取得する用
+    PlayerBullet_T playerBullet;        //PlayBulletの中にある変数やメソッドを取得する用
     Enemy m_Enemy;
     EnemyManager m_EnemyManager;
     InputManager m_InputManager;
@@ -108,7 +108,7 @@ public class PlayerTutorialH : MonoBehaviour
     TutorialManager m_TutorialManager;
     PlayerSound m_PlayerSound;
     Stage2_EnemyDeadCounter m_S2EDC;
-    Girl s_Girl;
+    GirlTutorialH s_Girl;
     EnemyAlpha m_EnemyAlpha;
     EnemyAlpha_Tutorial m_EnemyAlpha_Tutorial;
 
@@ -169,14 +169,14 @@ public class PlayerTutorialH : MonoBehaviour
         m_Rigidbody = GetComponent<Rigidbody>();
         m_Animator = GetComponent<Animator>();
         m_PlayerCamera = FindObjectOfType<PlayerCamera>();
-        playerBullet = FindObjectOfType<PlayerBullet>();
+        playerBullet = FindObjectOfType<PlayerBullet_T>();
         m_Enemy = FindObjectOfType<Enemy>();
         m_EnemyManager = FindObjectOfType<EnemyManager>();
         m_Boss = FindObjectOfType<Boss>();
         m_TutorialFade = FindObjectOfType<TutorialFade>();
         m_TutorialManager = FindObjectOfType<TutorialManager>();
         m_S2EDC = FindObjectOfType<Stage2_EnemyDeadCounter>();
-        s_Girl = FindObjectOfType<Girl>();
+        s_Girl = FindObjectOfType<GirlTutorialH>();
         m_EnemyAlpha = FindObjectOfType<EnemyAlpha>();
         m_EnemyAlpha_Tutorial = FindObjectOfType<EnemyAlpha_Tutorial>();
         m_AudioSource = GetComponent<AudioSource>();

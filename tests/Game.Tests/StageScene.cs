@@ -48,7 +48,7 @@ public static class StageScene
         Host.Set(p, "m_DeathEffect", Host.Prefab("DeathEffect"));
         player.AddComponent<PlayerSound>().sounds = Clips("PlayerVoice", 8);
         var bullet = player.AddComponent<PlayerBullet>();
-        bullet.works = 0.1f;
+        bullet.works = 0.07f;
         bullet.sound01 = Host.Clip("Water", 1);
         var water = Host.Prefab("WaterBullet");
         water.tag = "WaterBullet";
@@ -157,7 +157,11 @@ public static class StageScene
     }
 
     // An enemy facing the origin: body and eye meshes, a solid body and a larger trigger.
-    public static GameObject Enemy(Vector3 at, params Transform[] destinations)
+    public static GameObject Enemy(Vector3 at, params Transform[] destinations) =>
+        Enemy<Enemy, EnemyAlpha>(at, destinations);
+
+    public static GameObject Enemy<TEnemy, TAlpha>(Vector3 at, params Transform[] destinations)
+        where TEnemy : Component where TAlpha : Component
     {
         var enemy = new GameObject("Enemy") { tag = "Enemy" };
         enemy.transform.position = at;
@@ -175,14 +179,15 @@ public static class StageScene
         Child(enemy, "Circle.001", Vector3.zero).AddComponent<SkinnedMeshRenderer>();
         var eye = Child(enemy, "Eye", new Vector3(0, 1.6f, 0.3f));
         eye.AddComponent<SkinnedMeshRenderer>();
-        enemy.AddComponent<EnemyAlpha>();
+        enemy.AddComponent<TAlpha>();
         var eyeFade = enemy.AddComponent<EnemyEyeFade>();
         eyeFade.enemyMesh = eye;
         eyeFade.speed = 1;
         eyeFade.intensity = 2;
-        var e = enemy.AddComponent<Enemy>();
-        e.eyePoint = Child(enemy, "EyePoint", new Vector3(0, 1.5f, 0.65f)).transform;
-        e.viewDistance = 8; e.viewAngle = 45; e.normalSpeed = 1; e.chaseSpeed = 2; e.rotateSpeed = 3;
+        var e = enemy.AddComponent<TEnemy>();
+        Host.Set(e, "eyePoint", Child(enemy, "EyePoint", new Vector3(0, 1.5f, 0.65f)).transform);
+        foreach (var (field, value) in new[] { ("viewDistance", 8f), ("viewAngle", 45f), ("normalSpeed", 1f), ("chaseSpeed", 2f), ("rotateSpeed", 3f) })
+            Host.Set(e, field, value);
         if (destinations.Length == 0)
         {
             var stay = new GameObject("Stay");
@@ -190,7 +195,7 @@ public static class StageScene
             stay.AddComponent<Destination>().actionList.Add("Wait#1000");
             destinations = new[] { stay.transform };
         }
-        e.destination = destinations;
+        Host.Set(e, "destination", destinations);
         return enemy;
     }
 
