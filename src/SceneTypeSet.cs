@@ -29,7 +29,7 @@ public class SceneTypeSet : MonoBehaviour
         // 各シーンの名前を格納
         for (int i = 0 ;i != m_Types.Length ;i++)
         {
-            // None entries are skipped. A repeated type keeps the later name.
+            // NULL entries are skipped. A repeated type keeps the later name.
             if (m_Types[i] == SceneType.NULL) continue;
             m_SceneNames[m_Types[i]] = m_Names[i];
         }

@@ -6,25 +6,22 @@ namespace UnityEngine
 {
     public static class Time
     {
-        static float m_Delta, m_Unscaled;
+        static float m_Delta;
         public static float timeScale { get; set; } = 1;
         public static float deltaTime => Host.inFixedStep ? fixedDeltaTime : m_Delta;
-        public static float unscaledDeltaTime => m_Unscaled;
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float fixedTime { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get; private set; }
 
         internal static void Reset()
         {
-            m_Delta = m_Unscaled = time = unscaledTime = fixedTime = 0; frameCount = 0;
+            m_Delta = time = 0; frameCount = 0;
             timeScale = 1; fixedDeltaTime = 0.02f;
         }
         internal static void Advance(float dt)
         {
-            m_Unscaled = dt; m_Delta = dt * timeScale;
-            unscaledTime += dt; time += m_Delta; frameCount++;
+            m_Delta = dt * timeScale;
+            time += m_Delta; frameCount++;
         }
     }
 
@@ -113,7 +110,6 @@ namespace UnityEngine.SceneManagement
         internal int handle;
         internal Scene(int h) { handle = h; }
         public string name => Host.loadedScenes.TryGetValue(handle, out string n) ? n : null;
-        public int buildIndex => name == null ? -1 : Host.buildOrder.IndexOf(name);
         public bool IsValid() => Host.loadedScenes.ContainsKey(handle);
     }
 
