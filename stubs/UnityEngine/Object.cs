@@ -62,7 +62,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject src, Dictionary<object, object> map)
         {
-            var go = new GameObject(src.name, true);
+            var go = new GameObject(src.name);
             go.tag = src.tag; go.layer = src.layer; go.m_Active = src.m_Active;
             map[src] = go;
             if (src.transform is RectTransform) go.AddComponent<RectTransform>();
@@ -123,31 +123,22 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool m_Active = true;
         internal bool dontDestroy;
-        internal int sceneHandle;
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
         public Transform transform { get; internal set; }
         public GameObject gameObject => this;
 
-        internal GameObject(string name, bool clone)
+        public GameObject(string name)
         {
             this.name = name;
             transform = new Transform { gameObject = this };
             components.Add(transform);
-            sceneHandle = Host.buildingScene;
             Host.objects.Add(this);
         }
-        public GameObject() : this("New Game Object") { }
-        public GameObject(string name) : this(name, true) { }
         internal bool prefab;
-        public GameObject(string name, params Type[] types) : this(name, true)
-        {
-            foreach (Type t in types) AddComponent(t);
-        }
 
         public bool activeSelf => m_Active;
         public bool activeInHierarchy => !destroyed && !prefab && m_Active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public SceneManagement.Scene scene => new SceneManagement.Scene(sceneHandle);
 
         public void SetActive(bool value)
         {
@@ -328,7 +319,6 @@ namespace UnityEngine
             }
             return true;
         }
-        internal bool Has(string name) => Method(GetType(), name) != null;
 
         internal void Wake()
         {
@@ -354,7 +344,7 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) => Host.StopCoroutines(c => c == routine);
         public void StopCoroutine(string methodName) => Host.StopCoroutines(c => c.owner == this && c.root != null && c.root.GetType().Name.StartsWith("<" + methodName + ">"));
 
-        public void Invoke(string methodName, float time) => Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, at = Time.time + time, rate = -1 });
+        public void Invoke(string methodName, float time) => Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, at = Time.time + time });
     }
 
     public class ScriptableObject : Object { }
