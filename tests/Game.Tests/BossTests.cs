@@ -91,8 +91,7 @@ public class BossTests
         Host.Set(dc, "audios", StageScene.Clips("Direction", 2));
         new GameObject("Sprite_B");
         new GameObject("ScreenMask").AddComponent<ScreenMask>();
-        new GameObject("ScreenMask_top").AddComponent<RectTransform>().anchoredPosition = new Vector2(0, 251);
-        new GameObject("ScreenMask_bottom").AddComponent<RectTransform>().anchoredPosition = new Vector2(0, -251);
+        StageScene.Mask();
         var fade = new GameObject("FadePanel");
         fade.AddComponent<Image>().color = Color.black;
         fade.AddComponent<FadeController>();

@@ -183,14 +183,8 @@ public class CutsceneTests
         camera.AddComponent<Camera>();
         new GameObject("PauseDemo");
         new GameObject("EnemyManager").AddComponent<EnemyManager>();
-        var tutorial = new GameObject("Tutorial").AddComponent<TutorialManager>();
-        tutorial.m_Narration = new[] { new GameObject("N0"), new GameObject("N1"), new GameObject("N2"), new GameObject("N3") };
-        Host.Set(tutorial, "zimaku", new GameObject("Zimaku"));
-        var pause = new GameObject("PauseManager");
-        pause.AddComponent<AudioSource>();
-        pause.AddComponent<PauseManager>();
-        var menu = new GameObject("PerPause");
-        foreach (string n in new[] { "BackGame", "TitleBack", "Cursol", "Cursol2" }) StageScene.Child(menu, n, Vector3.zero);
+        StageScene.Lessons();
+        StageScene.PauseMenu();
     }
 
     [Fact]

@@ -93,8 +93,7 @@ public class StageFlowTests
     static void Mask()
     {
         new GameObject("ScreenMask").AddComponent<ScreenMask>();
-        new GameObject("ScreenMask_top").AddComponent<RectTransform>().anchoredPosition = new Vector2(0, 251);
-        new GameObject("ScreenMask_bottom").AddComponent<RectTransform>().anchoredPosition = new Vector2(0, -251);
+        StageScene.Mask();
     }
 
     static void Stage2()

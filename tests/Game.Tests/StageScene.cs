@@ -125,18 +125,8 @@ public static class StageScene
         Host.Set(generator, "SpawnTimerMax", 0.2f);
         Host.Set(generator, "SpawnTimerMin", 0.1f);
 
-        var pause = new GameObject("PauseManager");
-        pause.AddComponent<AudioSource>();
-        var pm = pause.AddComponent<PauseManager>();
-        pm.openPause = Host.Clip("PauseOpen", 1);
-        pm.closePause = Host.Clip("PauseClose", 1);
-        pm.selectPause = Host.Clip("PauseSelect", 1);
-        var menu = new GameObject("PerPause");
-        foreach (string n in new[] { "BackGame", "TitleBack", "Cursol", "Cursol2" }) Child(menu, n, Vector3.zero);
-
-        var tutorial = new GameObject("Tutorial").AddComponent<TutorialManager>();
-        tutorial.m_Narration = Enumerable.Range(0, 4).Select(i => new GameObject("Narration" + i)).ToArray();
-        Host.Set(tutorial, "zimaku", new GameObject("Zimaku"));
+        PauseMenu();
+        Lessons();
         new GameObject("TutorialPoint1").transform.position = new Vector3(0, 3, -5);
         new GameObject("TutorialCollider").transform.position = new Vector3(0, -100, 0);
         GameObject.Find("TutorialCollider").AddComponent<TutorialCollider>();
@@ -197,6 +187,34 @@ public static class StageScene
         }
         Host.Set(e, "destination", destinations);
         return enemy;
+    }
+
+    // The pause menu with its items, and the tutorial manager with its narration and subtitle objects.
+    public static void PauseMenu()
+    {
+        var pause = new GameObject("PauseManager");
+        pause.AddComponent<AudioSource>();
+        var pm = pause.AddComponent<PauseManager>();
+        pm.openPause = Host.Clip("PauseOpen", 1);
+        pm.closePause = Host.Clip("PauseClose", 1);
+        pm.selectPause = Host.Clip("PauseSelect", 1);
+        var menu = new GameObject("PerPause");
+        foreach (string n in new[] { "BackGame", "TitleBack", "Cursol", "Cursol2" }) Child(menu, n, Vector3.zero);
+    }
+
+    public static TutorialManager Lessons()
+    {
+        var tutorial = new GameObject("Tutorial").AddComponent<TutorialManager>();
+        tutorial.m_Narration = Enumerable.Range(0, 4).Select(i => new GameObject("Narration" + i)).ToArray();
+        Host.Set(tutorial, "zimaku", new GameObject("Zimaku"));
+        return tutorial;
+    }
+
+    // The black bars a narration slides in, at their resting places.
+    public static void Mask()
+    {
+        new GameObject("ScreenMask_top").AddComponent<RectTransform>().anchoredPosition = new Vector2(0, 251);
+        new GameObject("ScreenMask_bottom").AddComponent<RectTransform>().anchoredPosition = new Vector2(0, -251);
     }
 
     public static Player Player => Object.FindObjectOfType<Player>();

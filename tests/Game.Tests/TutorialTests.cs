@@ -41,8 +41,7 @@ public class TutorialTests
         Host.Set(fade, "fadeSpeed", 0.2f);
         GameObject.Find("Player").AddComponent<PlayerPosChange>();
         new GameObject("ScreenMaskTutorial").AddComponent<ScreenMaskTutorial>();
-        new GameObject("ScreenMask_top").AddComponent<RectTransform>().anchoredPosition = new Vector2(0, 251);
-        new GameObject("ScreenMask_bottom").AddComponent<RectTransform>().anchoredPosition = new Vector2(0, -251);
+        StageScene.Mask();
 
         Panel<FadeController>("FadePanel", 1);
         var goal = new GameObject("Goal");
@@ -162,9 +161,7 @@ public class TutorialTests
             new GameObject("PlayerCamera");
             new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
             new GameObject("EnemyManager").AddComponent<EnemyManager>();
-            var lessons = new GameObject("Tutorial").AddComponent<TutorialManager>();
-            lessons.m_Narration = new[] { new GameObject("N0"), new GameObject("N1"), new GameObject("N2"), new GameObject("N3") };
-            Host.Set(lessons, "zimaku", new GameObject("Zimaku"));
+            StageScene.Lessons();
         });
         Stage.Press("ButtonA");
         var boy = Object.FindObjectOfType<PlayerTutorialH>();
