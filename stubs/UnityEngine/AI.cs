@@ -17,7 +17,7 @@ namespace UnityEngine.AI
 
         internal static void Step()
         {
-            foreach (NavMeshAgent a in Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<NavMeshAgent>()).ToList())
+            foreach (NavMeshAgent a in Host.Live<NavMeshAgent>())
             {
                 if (!a.enabled || a.isStopped || !a.m_HasPath) { a.velocity = Vector3.zero; continue; }
                 Vector3 to = a.m_Destination - a.transform.position;

@@ -65,7 +65,7 @@ namespace UnityEngine
 
         internal static void Step()
         {
-            foreach (Animator a in Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Animator>()).ToList())
+            foreach (Animator a in Host.Live<Animator>())
             {
                 if (!a.enabled) continue;
                 foreach (int l in a.times.Keys.ToList()) a.times[l] += Time.deltaTime * a.speed;

@@ -110,7 +110,7 @@ namespace UnityEngine.Playables
 
         internal static void Step()
         {
-            foreach (PlayableDirector d in Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<PlayableDirector>()).ToList())
+            foreach (PlayableDirector d in Host.Live<PlayableDirector>())
             {
                 if (!d.enabled || !d.m_Playing) continue;
                 d.time += Time.deltaTime;
