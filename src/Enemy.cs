@@ -1238,6 +1238,7 @@ public class Enemy : MonoBehaviour
                 break;
             case "Move":
                 actionCommandState = ActionCommandState.Move;
+                actionIndex = 0;
                 SetNewDestination();
                 break;
             case "Look":

@@ -7,8 +7,8 @@ public class PlayBgm : MonoBehaviour
 
     void Start()
     {
-        // The stage 1 track is always played, whatever m_StageNumber is set to.
-        SoundMgr.GetInstance().PlayBGM(BGMNumbers.STAGE1);
+        // StageNmuber counts from STAGE1 in the same order as BGMNumbers.
+        SoundMgr.GetInstance().PlayBGM(BGMNumbers.STAGE1 + (int)m_StageNumber);
     }
 
     // Update is called once per frame

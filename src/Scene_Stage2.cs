@@ -38,6 +38,7 @@ public class Scene_Stage2 : MonoBehaviour
 
     private IEnumerator LoadNextScene()
     {
+        yield return null;
         while (true)
         {
             if (!FindObjectOfType<FadeController>().IsFadingBetween)

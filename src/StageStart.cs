@@ -93,9 +93,6 @@ public class StageStart : MonoBehaviour
         //ポーズマネージャーを検索
         pauseManager = FindObjectOfType<PauseManager>();
 
-        //ポーズオフ状態
-        pauseManager.PauseOffState_ = true;
-
         //ナレーションのカウントをリセット
         count = 0.0f;
 
@@ -131,6 +128,8 @@ public class StageStart : MonoBehaviour
         {
             //開始時のみ実行
             case StageStartState.Start:
+                //ポーズオフ状態
+                pauseManager.PauseOffState_ = true;
                 // Player input is held at idle every frame until the fade-in ends, so the player
                 // cannot move before the mask covers the screen.
                 player.m_PlayerMoveState = PlayerMoveState.IDLE;

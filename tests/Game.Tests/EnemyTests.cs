@@ -41,7 +41,7 @@ public class EnemyTests
         Stage.Boot("Stage1", () =>
         {
             StageScene.Build();
-            StageScene.Enemy(new Vector3(10, 0, 10), Point("A", new Vector3(10, 0, 10), "Wait#0.5", "Turn#90", "Look", "Move"), Point("B", new Vector3(10, 0, 13)));
+            StageScene.Enemy(new Vector3(10, 0, 10), Point("A", new Vector3(10, 0, 10), "Wait#0.5", "Turn#90", "Look", "Move"), Point("B", new Vector3(10, 0, 13), "Turn#180"));
         });
         var enemy = Object.FindObjectOfType<Enemy>();
         Assert.True(Host.RunUntil(() => enemy.transform.position.z > 12.7f, 4), "walks to B");
@@ -56,6 +56,8 @@ public class EnemyTests
         Assert.True(Host.RunUntil(() => enemy.actionCommandState == ActionCommandState.Move, 2));
         Assert.True(Vector3.Angle(enemy.transform.forward, Vector3.forward) < 10, "looks at B");
         Assert.True(Host.RunUntil(() => enemy.transform.position.z > 12.7f, 4), "walks to B again");
+        Assert.True(Host.RunUntil(() => enemy.actionCommandState == ActionCommandState.Turn, 1), "turns at B");
+        Assert.True(Host.RunUntil(() => enemy.actionCommandState == ActionCommandState.Wait, 5), "and comes back to A's Wait");
 
         enemy = Boot(new Vector3(0, 0, 5), 180, () => girl.transform.position = new Vector3(0, 0, -3));
         Assert.True(Host.RunUntil(() => enemy.moveState == MoveState.Vigilance, 0.5f));

@@ -94,7 +94,7 @@ public class SoundTests
     [Fact]
     public void StageMusicStartsWithTheStage()
     {
-        Stage.Boot("Stage2", () => new GameObject("BGM").AddComponent<PlayBgm>());
-        Assert.Equal("BGM_STAGE1", Sources(SoundMgr.GetInstance())[0].clip.name);
+        Stage.Boot("Stage2", () => Host.Set(new GameObject("BGM").AddComponent<PlayBgm>(), "m_StageNumber", 1));
+        Assert.Equal("BGM_STAGE2", Sources(SoundMgr.GetInstance())[0].clip.name);
     }
 }

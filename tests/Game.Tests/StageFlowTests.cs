@@ -52,6 +52,23 @@ public class StageFlowTests
         Assert.True(Host.RunUntil(() => GameObject.Find("GoalFade").GetComponent<Image>().color.a > 0.5f, 1));
         Assert.Equal("Stage1", SceneManager.GetActiveScene().name);
         Assert.True(Host.RunUntil(() => SceneManager.GetActiveScene().name == "Stage2", 1));
+
+        Stage.Boot("Stage2", () =>
+        {
+            StageScene.Build();
+            Panel("FadePanel", new Color(0, 0, 0, 0)).gameObject.AddComponent<FadeController>();
+            var goal = new GameObject("Goal");
+            goal.transform.position = new Vector3(0, 1, 4);
+            goal.AddComponent<BoxCollider>().isTrigger = true;
+            goal.AddComponent<Goal>();
+            Host.Set(new GameObject("Scene").AddComponent<Scene_Stage2>(), "sceneType", SceneType.Stage3);
+        });
+        fade = GameObject.Find("FadePanel").GetComponent<Image>();
+        Goal stage2Goal = Object.FindObjectOfType<Goal>();
+        WalkUntil(() => stage2Goal.IsGoal, 6);
+        Assert.True(Host.RunUntil(() => fade.color.a > 0.95f, 1.5f), "fades out first");
+        Assert.Equal("Stage2", SceneManager.GetActiveScene().name);
+        Assert.True(Host.RunUntil(() => SceneManager.GetActiveScene().name == "Stage3", 0.5f));
     }
 
     [Fact]
@@ -197,12 +214,17 @@ public class StageFlowTests
         Assert.True(Host.RunUntil(() => player.m_PlayerState == PlayerState.PLAY, 4));
         Assert.False(line.enabled);
 
-        SceneMgr.GetInstance().ReloadScene();
+        Stage.Press("ButtonB");
+        StageScene.Enemy(new Vector3(0, 0, 0.4f));
+        Assert.True(Host.RunUntil(() => Object.FindObjectOfType<DeathTips>().isStop, 4), "dies");
+        Stage.Press("ButtonB");
         Host.Run(3);
         Assert.False(GameObject.Find("stage three").GetComponent<Text>().enabled);
         Assert.Equal(PlayerState.PLAY, player.m_PlayerState);
+        Stage.Press("Pause");
+        Assert.True(Object.FindObjectOfType<PauseManager>().PAUSEON, "the menu opens after the reload");
+        Stage.Press("Pause");
 
-        Stage.Press("ButtonB");
         WalkUntil(() => SceneManager.GetActiveScene().name == "BossStage", 6);
     }
 }
