@@ -88,7 +88,7 @@ namespace UnityEngine
             for (Type t = from.GetType(); t != null && t != typeof(Object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.Name.Contains("k__BackingField") && f.DeclaringType == typeof(Component)) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.Name.Contains("k__BackingField") && f.DeclaringType == typeof(Component)) continue;
                     object v = f.GetValue(from);
                     if (v != null && map.TryGetValue(v, out object inside)) v = inside;
                     else if (v is Array a && !(v is string))

@@ -26,7 +26,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material m_Material;
-        Renderer m_Owner;
+        [System.NonSerialized] Renderer m_Owner;
         public bool enabled { get; set; } = true;
         // Each renderer gets its own instance, a clone's included.
         public Material material
