@@ -109,7 +109,7 @@ namespace UnityEngine
             var found = new List<Object>();
             foreach (GameObject go in Host.objects.ToList())
             {
-                if (go.destroyed || !go.activeInHierarchy) continue;
+                if (!go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) found.Add(go);
                 foreach (Component c in go.components)
                     if (type.IsInstanceOfType(c) && !c.destroyed) found.Add(c);
@@ -238,11 +238,11 @@ namespace UnityEngine
                 }
                 return null;
             }
-            return Host.objects.FirstOrDefault(o => !o.destroyed && o.name == name && o.activeInHierarchy);
+            return Host.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
         }
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
-            Host.objects.Where(o => !o.destroyed && o.tag == tag && o.activeInHierarchy).ToArray();
+            Host.objects.Where(o => o.tag == tag && o.activeInHierarchy).ToArray();
     }
 
     public class Component : Object
@@ -338,8 +338,11 @@ namespace UnityEngine
         public static void print(object message) => Debug.Log(message);
 
         public Coroutine StartCoroutine(System.Collections.IEnumerator routine) => Host.StartCoroutine(this, routine);
-        public Coroutine StartCoroutine(string methodName, object value = null) =>
-            StartCoroutine((System.Collections.IEnumerator)Method(GetType(), methodName).Invoke(this, Method(GetType(), methodName).GetParameters().Length == 0 ? null : new[] { value }));
+        public Coroutine StartCoroutine(string methodName, object value = null)
+        {
+            MethodInfo m = Method(GetType(), methodName);
+            return StartCoroutine((System.Collections.IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
+        }
         public void StopCoroutine(System.Collections.IEnumerator routine) => Host.StopCoroutines(c => c.owner == this && c.root == routine);
         public void StopCoroutine(Coroutine routine) => Host.StopCoroutines(c => c == routine);
         public void StopCoroutine(string methodName) => Host.StopCoroutines(c => c.owner == this && c.root != null && c.root.GetType().Name.StartsWith("<" + methodName + ">"));
