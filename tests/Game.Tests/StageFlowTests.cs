@@ -23,10 +23,7 @@ public class StageFlowTests
         Panel("FadePanel", Color.black).gameObject.AddComponent<FadeController>();
         var fadeOut = Panel("GoalFade", new Color(0, 0, 0, 0)).gameObject.AddComponent<FadeOut>();
         fadeOut.stagename = next;
-        var goal = new GameObject("Goal");
-        goal.transform.position = goalAt;
-        goal.AddComponent<BoxCollider>().isTrigger = true;
-        goal.AddComponent<Goal>().stage3 = stage3;
+        StageScene.GoalAt(goalAt).stage3 = stage3;
         var tips = Panel("DeathTips", new Color(1, 1, 1, 0)).gameObject.AddComponent<DeathTips>();
         Host.Set(tips, "DeathSE", new GameObject("DeathSE"));
         new GameObject("StageManager").AddComponent<StageManager>();
@@ -57,10 +54,7 @@ public class StageFlowTests
         {
             StageScene.Build();
             Panel("FadePanel", new Color(0, 0, 0, 0)).gameObject.AddComponent<FadeController>();
-            var goal = new GameObject("Goal");
-            goal.transform.position = new Vector3(0, 1, 4);
-            goal.AddComponent<BoxCollider>().isTrigger = true;
-            goal.AddComponent<Goal>();
+            StageScene.GoalAt(new Vector3(0, 1, 4));
             Host.Set(new GameObject("Scene").AddComponent<Scene_Stage2>(), "sceneType", SceneType.Stage3);
         });
         fade = GameObject.Find("FadePanel").GetComponent<Image>();

@@ -17,6 +17,15 @@ public static class StageScene
         return go;
     }
 
+    // The stage goal: a trigger box the player walks into.
+    public static Goal GoalAt(Vector3 at)
+    {
+        var goal = new GameObject("Goal");
+        goal.transform.position = at;
+        goal.AddComponent<BoxCollider>().isTrigger = true;
+        return goal.AddComponent<Goal>();
+    }
+
     static T Capsule<T>(GameObject go) where T : Component
     {
         var c = go.AddComponent<CapsuleCollider>();

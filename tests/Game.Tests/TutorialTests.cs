@@ -44,9 +44,7 @@ public class TutorialTests
         StageScene.Mask();
 
         Panel<FadeController>("FadePanel", 1);
-        var goal = new GameObject("Goal");
-        goal.transform.position = new Vector3(0, 0, 100);
-        goal.AddComponent<Goal>();
+        StageScene.GoalAt(new Vector3(0, 0, 100));
         new GameObject("StageManager_Tutorial").AddComponent<StageManager_Tutorial>();
         var deathTips = Panel<DeathTips>("DeathTips", 0);
         Host.Set(deathTips, "DeathSE", new GameObject("DeathSE"));
