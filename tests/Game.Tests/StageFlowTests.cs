@@ -8,23 +8,15 @@ public class StageFlowTests
 {
     static Player player => StageScene.Player;
 
-    static Image Panel(string name, Color color)
-    {
-        var go = new GameObject(name);
-        var image = go.AddComponent<Image>();
-        image.color = color;
-        return image;
-    }
-
     // The stage's fade, goal, death tips and manager, around the stage of StageScene.
     static void Flow(Vector3 goalAt, string next, bool stage3 = false)
     {
         StageScene.Build();
-        Panel("FadePanel", Color.black).gameObject.AddComponent<FadeController>();
-        var fadeOut = Panel("GoalFade", new Color(0, 0, 0, 0)).gameObject.AddComponent<FadeOut>();
+        StageScene.Panel<FadeController>("FadePanel", Color.black);
+        var fadeOut = StageScene.Panel<FadeOut>("GoalFade", new Color(0, 0, 0, 0));
         fadeOut.stagename = next;
         StageScene.GoalAt(goalAt).stage3 = stage3;
-        var tips = Panel("DeathTips", new Color(1, 1, 1, 0)).gameObject.AddComponent<DeathTips>();
+        var tips = StageScene.Panel<DeathTips>("DeathTips", new Color(1, 1, 1, 0));
         Host.Set(tips, "DeathSE", new GameObject("DeathSE"));
         new GameObject("StageManager").AddComponent<StageManager>();
     }
@@ -53,7 +45,7 @@ public class StageFlowTests
         Stage.Boot("Stage2", () =>
         {
             StageScene.Build();
-            Panel("FadePanel", new Color(0, 0, 0, 0)).gameObject.AddComponent<FadeController>();
+            StageScene.Panel<FadeController>("FadePanel", new Color(0, 0, 0, 0));
             StageScene.GoalAt(new Vector3(0, 1, 4));
             Host.Set(new GameObject("Scene").AddComponent<Scene_Stage2>(), "sceneType", SceneType.Stage3);
         });
@@ -130,7 +122,7 @@ public class StageFlowTests
         var counter = new GameObject("EnemyDeadCounter").AddComponent<Stage2_EnemyDeadCounter>();
         counter.gate = gate;
         new GameObject("GoalCamera");
-        Panel("Stage2GoalFade", new Color(0, 0, 0, 0)).gameObject.AddComponent<Stage2GoalFade>();
+        StageScene.Panel<Stage2GoalFade>("Stage2GoalFade", new Color(0, 0, 0, 0));
         var checker = new GameObject("RespawnChecker").AddComponent<Stage2_RespawnChecker>();
         checker.isDead = new bool[2];
         new GameObject("EnemyDestroy").AddComponent<Stage2_Enemy_Destroy>();

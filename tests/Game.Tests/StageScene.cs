@@ -17,6 +17,14 @@ public static class StageScene
         return go;
     }
 
+    // A full-screen image of that colour, carrying the fade or tips script T.
+    public static T Panel<T>(string name, Color color) where T : Component
+    {
+        var go = new GameObject(name);
+        go.AddComponent<Image>().color = color;
+        return go.AddComponent<T>();
+    }
+
     // The stage goal: a trigger box the player walks into.
     public static Goal GoalAt(Vector3 at)
     {

@@ -8,12 +8,7 @@ public class TutorialTests
     static Player player => StageScene.Player;
     static TutorialManager tutorial => Object.FindObjectOfType<TutorialManager>();
 
-    static T Panel<T>(string name, float alpha) where T : Component
-    {
-        var go = new GameObject(name);
-        go.AddComponent<Image>().color = new Color(0, 0, 0, alpha);
-        return go.AddComponent<T>();
-    }
+    static T Panel<T>(string name, float alpha) where T : Component => StageScene.Panel<T>(name, new Color(0, 0, 0, alpha));
 
     // The first tutorial: tips, the target to shoot, the narration, the girl, the tutorial enemy and the fades.
     static void Build()
