@@ -113,9 +113,9 @@ namespace UnityEngine.Playables
             foreach (PlayableDirector d in Host.Live<PlayableDirector>())
             {
                 if (!d.enabled || !d.m_Playing) continue;
-                d.time += Time.deltaTime;
-                if (d.time >= d.duration) { d.time = d.duration; d.Evaluate(); d.Stop(); continue; }
+                d.time = Math.Min(d.time + Time.deltaTime, d.duration);
                 d.Evaluate();
+                if (d.time >= d.duration) d.Stop();
             }
         }
     }
