@@ -199,9 +199,12 @@ public class SoundMgr : MonoBehaviour
     m_IsBGMFadeOut = false;
     // Starting volume; the VolumeUP started by ChangeBGM then ramps it to 1.
     m_Volume.m_BGM = volume;
-    //再生するBGMが現在再生してるものと同じならreturn
+    // The track already playing (or an out-of-range number) is not restarted: its volume ramps from the start volume to 1.
     if (CheckBGM(n))
+    {
+      StartCoroutine(VolumeUP());
       return;
+    }
 
     //再生BGM切り替え関数
     ChangeBGM(n);

@@ -89,6 +89,8 @@ public class SoundTests
         Assert.InRange(sm.m_Volume.m_BGM, 0.25f, 0.99f);
         Assert.True(Host.RunUntil(() => sm.m_Volume.m_BGM == 1, 1));
         Assert.Equal("BGM_STAGE2", Sources(sm)[0].clip.name);
+        sm.FadeInBGM(BGMNumbers.STAGE2);
+        Assert.True(Host.RunUntil(() => sm.m_Volume.m_BGM == 1, 1), "the track already playing ramps back to 1");
     }
 
     [Fact]
