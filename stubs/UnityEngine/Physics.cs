@@ -128,14 +128,14 @@ namespace UnityEngine
         static readonly HashSet<(Component, Component)> touching = new HashSet<(Component, Component)>();
 
         static IEnumerable<Collider> Colliders() =>
-            Host.Live<Collider>().Where(c => c.enabled && !c.destroyed);
+            Host.Live<Collider>().Where(c => c.enabled);
 
         internal static void Step()
         {
             foreach (Rigidbody rb in Host.Live<Rigidbody>())
                 rb.Step(Time.fixedDeltaTime);
             Overlaps(Colliders().Select(c => ((Component)c, (Component)c.attachedRigidbody, c.bounds, c.isTrigger)).ToList(), "");
-            Overlaps(Host.Live<Collider2D>().Where(c => c.enabled && !c.destroyed)
+            Overlaps(Host.Live<Collider2D>().Where(c => c.enabled)
                 .Select(c => ((Component)c, (Component)c.GetComponentInParent<Rigidbody2D>(), c.bounds, c.isTrigger)).ToList(), "2D");
         }
 
