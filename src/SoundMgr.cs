@@ -225,7 +225,7 @@ public class SoundMgr : MonoBehaviour
   private IEnumerator VolumeUP()
   {
     // Each step is capped at 1, so the loop always ends.
-    while (m_Volume.m_BGM < 1.0f)
+    while (m_Volume.m_BGM < 1.0f && !m_IsBGMFadeOut)
     {
       yield return new WaitForSeconds(0.025f);
 
@@ -238,6 +238,8 @@ public class SoundMgr : MonoBehaviour
     while (m_Volume.m_BGM > 0 && m_IsBGMFadeOut)
     {
       yield return new WaitForSeconds(0.025f);
+      if (!m_IsBGMFadeOut)
+        yield break;
 
       m_Volume.m_BGM = Mathf.Max(m_Volume.m_BGM - m_FadeOutTime, 0.0f);
 

@@ -89,8 +89,15 @@ public class SoundTests
         Assert.InRange(sm.m_Volume.m_BGM, 0.25f, 0.99f);
         Assert.True(Host.RunUntil(() => sm.m_Volume.m_BGM == 1, 1));
         Assert.Equal("BGM_STAGE2", Sources(sm)[0].clip.name);
+        sm.FadeOutBGM();
+        Host.Run(0.1f);
         sm.FadeInBGM(BGMNumbers.STAGE2);
         Assert.True(Host.RunUntil(() => sm.m_Volume.m_BGM == 1, 1), "the track already playing ramps back to 1");
+        Assert.True(Sources(sm)[0].isPlaying, "a fade-in during a fade-out keeps the track playing");
+        sm.FadeInBGM(BGMNumbers.STAGE2);
+        Host.Run(0.05f);
+        sm.FadeOutBGM();
+        Assert.True(Host.RunUntil(() => sm.m_Volume.m_BGM == 0, 1), "a fade-out during a fade-in reaches 0");
     }
 
     [Fact]
