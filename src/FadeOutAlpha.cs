@@ -25,6 +25,8 @@ public class FadeOutAlpha : MonoBehaviour
         }
         else
         {
+            // The material instance made by renderer_.material goes with the object.
+            Destroy(renderer_.material);
             Destroy(this.gameObject);
         }
     }

@@ -281,10 +281,8 @@ public class PauseManager : MonoBehaviour
             m_MenuState = MenuState.GAMEBACK;
         }
 
-        //ポーズを閉じる
-        if (Input.GetButtonDown("ButtonB")
-            || Input.GetButtonDown("Pause")
-            || Input.GetKeyDown(KeyCode.Space))
+        //ポーズを閉じる: ButtonB and Space select the title here
+        if (Input.GetButtonDown("Pause"))
         {
             sound.PlayOneShot(closePause);
 

@@ -47,6 +47,9 @@ public class SceneMgr : MonoBehaviour
     {
         // Keeps the manager alive across single-mode scene loads.
         DontDestroyOnLoad(this.gameObject);
+        // A copy from a reloaded scene destroys itself.
+        if (FindObjectsOfType<SceneMgr>().Length > 1)
+            Destroy(this.gameObject);
 
         //カーソル非表示
         Cursor.visible = false;
@@ -63,10 +66,9 @@ public class SceneMgr : MonoBehaviour
     private void Update ()
     {
         // ESCキーかPause+Selectでタイトルへ
-        if(Input.GetKeyDown(KeyCode.Escape) || (Input.GetButtonDown("Pause") && Input.GetButtonDown("Select")))
+        if(Input.GetKeyDown(KeyCode.Escape) || (Input.GetButton("Pause") && Input.GetButtonDown("Select")))
         {
-            // GetButtonDown is true only on the press frame, so Pause and Select must go down in
-            // the same frame.
+            // Select pressed while Pause is held.
             ChangeScene(SceneType.Title);
         }
     }

@@ -102,6 +102,9 @@ public class SoundMgr : MonoBehaviour
   {
     // シーン遷移しても破棄しない
     DontDestroyOnLoad(gameObject);
+    // A copy from a reloaded scene destroys itself, so only the first manager plays.
+    if (FindObjectsOfType<SoundMgr>().Length > 1)
+      Destroy(gameObject);
     // オブジェクトにAudioSourceコンポーネント追加
     m_BGMSrc = gameObject.AddComponent<AudioSource>();
     // ループ再生ON
@@ -157,6 +160,9 @@ public class SoundMgr : MonoBehaviour
   {
     //再生するBGMの番号を整数型に
     int n = (int)num;
+    // An out-of-range number is ignored.
+    if (CheckAudioClips(m_BGMs, n))
+      return;
     //BGMが設定されていなければ再生停止
     if (m_BGMs[n] == null)
     {

@@ -72,7 +72,7 @@ public class Stage2GoalFade : MonoBehaviour
 
     void FadeIn()
     {
-        if (fadeStartEnd)
+        if (fadeStartEnd && !fadeInEnd)
         {
             // With fadeinSpped 0.1 the image clears from alpha 1 to 0 in about 0.1 seconds.
             alpha -= Time.deltaTime / fadeinSpped;

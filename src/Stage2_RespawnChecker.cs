@@ -11,9 +11,10 @@ public class Stage2_RespawnChecker : MonoBehaviour
     {
         DontDestroyOnLoad(gameObject);
 
-        // Any later copy destroys itself, so enemy deaths recorded by the first instance are kept.
+        // Any later copy hides and destroys itself, so enemy deaths recorded by the first instance are kept.
         if (FindObjectsOfType<Stage2_RespawnChecker>().Length > 1)
         {
+            gameObject.SetActive(false);
             Destroy(gameObject);
         }
     }

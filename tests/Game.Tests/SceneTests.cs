@@ -45,6 +45,11 @@ public class SceneTests
         Assert.Equal(1f, Time.timeScale);
         mgr.Quit();
         Assert.True(Host.QuitRequested);
+
+        SceneManager.LoadScene("ManagerScene", LoadSceneMode.Additive);
+        Host.Frame();
+        Assert.Single(Object.FindObjectsOfType<SoundMgr>());
+        Assert.Single(Object.FindObjectsOfType<SceneMgr>());
     }
 
     [Fact]

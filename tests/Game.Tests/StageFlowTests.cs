@@ -174,6 +174,7 @@ public class StageFlowTests
         Host.Frame();
         Assert.Null(Object.FindObjectOfType<Stage2_RespawnChecker>());
         Assert.True(Host.RunUntil(() => !GameObject.Find("Gate").GetComponent<ParticleSystem>().isPlaying, 4));
+        Assert.True(Host.RunUntil(() => Object.FindObjectOfType<Stage2GoalFade>().fadeOutCheck, 8), "the goal fade closes");
     }
 
     static void Stage3()
