@@ -120,7 +120,7 @@ public class Boss : MonoBehaviour {
     void Start () {
         // Seeded with a state other than the start states so the first Update sees a change and
         // runs the once-only setup of whatever state Setting chose.
-        m_BossState_Previous = BossState.Attack_2;
+        m_BossState_Previous = BossState.LastAttackDirection;
         m_Animator = GetComponent<Animator>();
         m_Agent = GetComponent<NavMeshAgent>();
 

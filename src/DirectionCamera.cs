@@ -189,9 +189,8 @@ public class DirectionCamera : MonoBehaviour
 
             if (Input.GetButtonDown("ButtonB"))
             {
-                // Progress per press depends on frame time: at 60 fps each press adds about 0.042,
-                // so roughly 24 presses reach 1.
-                rate += 2.5f * Time.deltaTime;
+                // Each press adds about 0.042 at any frame rate, so roughly 24 presses reach 1.
+                rate += 2.5f / 60.0f;
 
                 // A press that comes 0.4 s or more after the previous one counts as slow. More
                 // than 3 slow presses fail the finisher.
@@ -326,7 +325,8 @@ public class DirectionCamera : MonoBehaviour
 
             if (Input.GetButtonDown("ButtonB"))
             {
-                rate += 2.5f * Time.deltaTime;
+                // Each press adds the same step at any frame rate, as in the first version.
+                rate += 2.5f / 60.0f;
 
                 if (interval_time >= 0.4f)
                 {

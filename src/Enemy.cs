@@ -109,7 +109,9 @@ public class Enemy : MonoBehaviour
     {
         if (!enemyManager.isUpdate)
         {
-            agent.isStopped = true;
+            // A disabled agent (during a drag) can't be stopped.
+            if (agent.enabled)
+                agent.isStopped = true;
             return;
         }
         else
@@ -393,6 +395,7 @@ public class Enemy : MonoBehaviour
                 animator.SetTrigger("Stand");
                 moveState = MoveState.CantSee;
                 cantSeeTime = 0;
+                isCollide = false;
             }
         }
         else
@@ -443,7 +446,8 @@ public class Enemy : MonoBehaviour
         else
         {
             // 目を点滅させる
-            if (!eyeFade.IsIntensityGreaterZero())
+            // One flash at a time: FlashEye clears the handle when it has flashed.
+            if (!eyeFade.IsIntensityGreaterZero() && eyeFadeCoroutine == null)
             {
                 eyeFadeCoroutine = FlashEye();
                 StartCoroutine(eyeFadeCoroutine);
@@ -494,10 +498,11 @@ public class Enemy : MonoBehaviour
     /// </summary>
     void TurnForDrag()
     {
-        // If ikActive is set again before the turn completes, the drag attempt is abandoned. The
-        // agent is re-enabled in case the drag had already disabled it.
+        // If ikActive is set again before the turn completes, the drag attempt is abandoned and
+        // other enemies may drag again. The agent is re-enabled in case the drag had already disabled it.
         if (player.ikActive)
         {
+            enemyManager.DraggingGirl = false;
             vigilanceTime = 0;
             cantSeeTime = 0;
             chasingTime = 0;
@@ -533,6 +538,11 @@ public class Enemy : MonoBehaviour
                     {
                         StopCoroutine(turnNotice);
                     }
+                    // 警戒中だった場合
+                    if (turn != null)
+                    {
+                        StopCoroutine(turn);
+                    }
 
                     waitTime = 0;
                     vigilanceTime = 0;
@@ -555,6 +565,11 @@ public class Enemy : MonoBehaviour
                 if (turnNotice != null)
                 {
                     StopCoroutine(turnNotice);
+                }
+                // 警戒中だった場合
+                if (turn != null)
+                {
+                    StopCoroutine(turn);
                 }
 
                 enemyManager.DraggingGirl = true;
@@ -787,6 +802,7 @@ public class Enemy : MonoBehaviour
     {
         yield return new WaitForSeconds(0.5f);
         eyeFade.FlashEye();
+        eyeFadeCoroutine = null;
     }
 
     IEnumerator TurnCoroutine(GameObject direction, float rotationSpeed)
@@ -876,10 +892,16 @@ public class Enemy : MonoBehaviour
 
         deadEffectClone = Instantiate(enemyManager.deadEffect, transform.position, transform.rotation);
 
+        // 警戒中だった場合
+        if (turn != null)
+        {
+            StopCoroutine(turn);
+        }
         // フェードを無理やり止める
         if (eyeFadeCoroutine != null)
         {
             StopCoroutine(eyeFadeCoroutine);
+            eyeFadeCoroutine = null;
         }
         eyeFade.IntensityReset();
 
@@ -904,6 +926,7 @@ public class Enemy : MonoBehaviour
         if (eyeFadeCoroutine != null)
         {
             StopCoroutine(eyeFadeCoroutine);
+            eyeFadeCoroutine = null;
         }
         eyeFade.IntensityReset();
         handIK = false;
@@ -1018,7 +1041,7 @@ public class Enemy : MonoBehaviour
         // プレイヤーと衝突した場合
         if (collision.collider.CompareTag("Player"))
         {
-            // Remembered so a chase that has lost sight stops pushing into the player.
+            // Remembered until the chase ends, so a chase that has lost sight stops pushing into the player.
             if (!player.ikActive)
             {
                 isCollide = true;

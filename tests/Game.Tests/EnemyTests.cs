@@ -109,6 +109,15 @@ public class EnemyTests
         Assert.True(Host.RunUntil(() => enemy.moveState == MoveState.Afraid, 0.5f));
         Stage.Press("ButtonB");
         Assert.True(Host.RunUntil(() => enemy.moveState != MoveState.Afraid, 0.5f));
+
+        enemy = Boot(new Vector3(0, 0, 5), 180);
+        Assert.True(Host.RunUntil(() => enemy.moveState == MoveState.Vigilance, 0.5f));
+        enemy.GetComponent<EnemyAlpha>().AlphaVisibleStateChange(1f, VisibleState.Visible);
+        enemy.transform.position = new Vector3(1, 0, 1.8f);
+        enemy.transform.rotation = Quaternion.identity;
+        Host.Run(0.3f);
+        Assert.Equal(MoveState.Afraid, enemy.moveState);
+        Assert.Equal(0, enemy.transform.eulerAngles.y, 1);
     }
 
     [Fact]
