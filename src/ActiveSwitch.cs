@@ -72,8 +72,7 @@ public class ActiveSwitch : MonoBehaviour
         }
         else
         {
-            // Later checks in this same frame can set m_Overlay active again after the NEXT pause
-            // state turns it off here.
+            // The NEXT pause state turns the overlay off.
             if (m_PauseManager.m_PauseState == PauseState.NEXT)
             {
                 m_Overlay.SetActive(false);
@@ -118,9 +117,9 @@ public class ActiveSwitch : MonoBehaviour
                 m_Overlay.SetActive(true);
             }
 
-            // With no TutorialManager and no Tips object in the scene, the overlay is always
-            // shown.
-            if (GameObject.Find("TutorialManager") == null && GameObject.Find("Tips") == null)
+            // With no TutorialManager and no Tips object in the scene, the overlay is shown except
+            // in the NEXT pause state.
+            if (GameObject.Find("TutorialManager") == null && GameObject.Find("Tips") == null && m_PauseManager.m_PauseState != PauseState.NEXT)
             {
                 m_Overlay.SetActive(true);
             }
@@ -128,7 +127,8 @@ public class ActiveSwitch : MonoBehaviour
     }
     private void Finalattack()
     {
-        if (GameObject.Find("DirectionCamera") != null && m_DirectionCamera.IsDirectionBetween)
+        // Looked up here, as it may have been inactive at Start.
+        if (GameObject.Find("DirectionCamera") != null && GameObject.Find("DirectionCamera").GetComponent<DirectionCamera>().IsDirectionBetween)
         {
             BossFinalAttack = true;
         }

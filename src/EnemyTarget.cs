@@ -25,9 +25,9 @@ public class EnemyTarget : MonoBehaviour
 
     protected void OnTriggerExit(Collider other)
     {
-        // Any collider leaving the trigger clears the target, even if it was not the tracked
-        // enemy.
-        enemyTarget = null;
+        // Only the tracked enemy leaving the trigger clears the target.
+        if (other.gameObject == enemyTarget)
+            enemyTarget = null;
     }
 
     public GameObject EnemyJudement()

@@ -120,7 +120,9 @@ public class Girl : MonoBehaviour
         }
         ninivoice = false;
         m_Animator.SetBool("CryStart", true);
-        iscry = false;
+        // Re-armed before the cry window, so the cry starts once in each cycle.
+        if (crycounter < 0.1)
+            iscry = false;
         m_Rigidbody.mass = 200f;
         // The counter grows at a tenth of real time, so the window from 0.1 to 0.2 is reached
         // about 1 to 2 seconds after the counter resets.
@@ -135,8 +137,7 @@ public class Girl : MonoBehaviour
             m_GirlState = GirlState.KEEP;
         }
 
-        // The iscry flag is cleared at the top of each Idle frame, so the cry clip restarts on
-        // every frame inside this window.
+        // iscry keeps the cry clip from restarting on later frames inside this window.
         if (crycounter >= 0.1 && crycounter <= 0.2 && !iscry)
         {
             m_AudioSource.loop = true;
@@ -238,7 +239,8 @@ public class Girl : MonoBehaviour
             }
         }
 
-        if (GirlPos.magnitude > 0)
+        // Standing still (zero velocity) leaves her facing the player.
+        if (GirlPos.magnitude > 0 && velocity != Vector3.zero)
         {
             transform.rotation = Quaternion.Slerp(
                 transform.rotation,

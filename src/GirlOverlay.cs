@@ -195,7 +195,7 @@ public class GirlOverlay : MonoBehaviour
                 alpha += Time.deltaTime / fadeSpeed;
             }
         }
-        else if (m_Player.ikActive || m_EnemyManager.DraggingGirl && m_DirectionCamera.IsDirectionBetween)  // 半透明から
+        else if (m_Player.ikActive || m_EnemyManager.DraggingGirl || m_DirectionCamera.IsDirectionBetween)  // 半透明から
         {
             SetColor();
             if (alpha <= 0.0f)
@@ -265,6 +265,8 @@ public class GirlOverlay : MonoBehaviour
         // with no PlayerCamera, then normal play.
         if (GameObject.Find("DirectionCamera") != null)  // ボス撃破後
         {
+            // It may have been inactive when Start looked for it.
+            m_DirectionCamera = GameObject.Find("DirectionCamera").GetComponent<DirectionCamera>();
             BossFadeIn();
             BossFadeOut();
         }

@@ -178,7 +178,7 @@ public class GirlOverlay_T : MonoBehaviour {
 
         }
         //もしプレイヤーがシスターにあたっているか、シスターを引きづっている時
-        else if (m_Player.ikActive == true || m_EnemyManager.DraggingGirl == true && m_DirectionCamera.IsDirectionBetween == true)
+        else if (m_Player.ikActive == true || m_EnemyManager.DraggingGirl == true || m_DirectionCamera.IsDirectionBetween == true)
         {
             SetColor();
             if (alpha <= 0f)
@@ -239,6 +239,8 @@ public class GirlOverlay_T : MonoBehaviour {
         // out.
         if (GameObject.Find("DirectionCamera") != null)
         {
+            // It may have been inactive when Start looked for it.
+            m_DirectionCamera = GameObject.Find("DirectionCamera").GetComponent<DirectionCamera>();
             BossFadeIn();
             BossFadeOut();
         }

@@ -185,9 +185,10 @@ public class Player : MonoBehaviour//プレイヤーver,2　
     // Use this for initialization
     void Start()
     {
-        // This enables the object assigned in the inspector before the field is overwritten below
-        // with the object found by the name "RainManager".
-        m_Rain.SetActive(true);
+        // This enables the object assigned in the inspector, if any, before the field is
+        // overwritten below with the object found by the name "RainManager".
+        if (m_Rain != null)
+            m_Rain.SetActive(true);
         //　Object探索
         m_Player = GameObject.FindGameObjectWithTag("Player");　                    //PlayerGameObject
         m_Girl = GameObject.FindGameObjectWithTag("Girl");                          //Girl
@@ -464,18 +465,15 @@ public class Player : MonoBehaviour//プレイヤーver,2　
                                              new Vector3(m_PlayerPos.x, 0, m_PlayerPos.z));//プレイヤーと女の子の距離を計算
 
 
-        // The speed is scaled by deltaTime here and again in MoveProcess, so the final velocity
-        // depends on deltaTime squared. For example, at 60 fps each step multiplies by about
-        // 0.0167.
-        moveX = Input.GetAxis("Horizontal") * (moveSpeed * Time.deltaTime);         //キー入力に応じてスピードが変わる
-        moveZ = Input.GetAxis("Vertical") * (moveSpeed * Time.deltaTime);
+        // The inputs give the direction; MoveProcess scales it by the speed in units per second.
+        moveX = Input.GetAxis("Horizontal");         //キー入力に応じてスピードが変わる
+        moveZ = Input.GetAxis("Vertical");
 
 
-        // The stick value is computed but the keyboard velocity, assigned second, overwrites it
-        // inside MoveProcess. The stick value still steers rotation and is used for the knock-back
-        // in DownTwo.
-        L_stickX = Input.GetAxis("LeftStickX") * (moveSpeed * Time.deltaTime);
-        L_stickY = Input.GetAxis("LeftStickY") * (moveSpeed * Time.deltaTime);
+        // The stick moves the player when no key does (see MoveProcess), and is used for the
+        // knock-back in DownTwo.
+        L_stickX = Input.GetAxis("LeftStickX");
+        L_stickY = Input.GetAxis("LeftStickY");
 
         velocity = new Vector3(L_stickX, 0, L_stickY);
 
@@ -661,18 +659,17 @@ public class Player : MonoBehaviour//プレイヤーver,2　
         m_PlayerMoveState = PlayerMoveState.DOWN;                                   //移動状態をDowtに。
 
         // The counter rises 0.1 per second. The 0.1 and 0.2 marks fall about 1 s and 2 s in, and
-        // recovery comes at 0.41, about 4.1 s. Each band is 0.005 wide (about 0.05 s), so a sound
-        // can restart on several frames.
+        // recovery comes at 0.41, about 4.1 s. Each sound starts on the frame its mark is passed.
         downCounter += 1 * 0.1f * Time.deltaTime;
 
-        if (downCounter >= 0.1f && downCounter <= 0.105f)
+        if (downCounter >= 0.1f && downCounter - 0.1f * Time.deltaTime < 0.1f)
         {
             // This assumes PlayerSound.sounds holds at least two clips.
             m_AudioSource.clip = m_PlayerSound.sounds[0];
             m_AudioSource.Play();
         }
 
-        if(downCounter >= 0.2f && downCounter <= 0.205f)
+        if(downCounter >= 0.2f && downCounter - 0.1f * Time.deltaTime < 0.2f)
         {
             m_Animator.SetBool("Release", false);
 
@@ -842,10 +839,7 @@ public class Player : MonoBehaviour//プレイヤーver,2　
     /// <param name="speed_"></param>
     void MoveProcess(float speed_)
     {
-        // speed_ already includes deltaTime from the caller's inputs, so this is a second scaling;
-        // see the worked number in Move.
-        speed_ = speed_ * Time.deltaTime;                                           //動きにTime.deltaTimeを付ける
-
+        // A velocity in units per second: the physics step applies the time.
         float speed = speed_;                                           // ★スピード調整
 
         // With the player camera disabled no velocity is set at all, so the body keeps whatever
@@ -857,6 +851,9 @@ public class Player : MonoBehaviour//プレイヤーver,2　
             Vector3 au = forward * L_stickY + Camera.main.transform.right * L_stickX;                               //方向に入力を反映
 
             Vector3 foju = forward * moveZ + Camera.main.transform.right * moveX;
+            // Either input moves and turns the player: an idle one takes the other's direction.
+            if (au == Vector3.zero) au = foju;
+            if (foju == Vector3.zero) foju = au;
 
             // A short forward line on the Terrain layer only, from the slope ray point. Hitting
             // nothing counts as flat ground.
@@ -872,18 +869,17 @@ public class Player : MonoBehaviour//プレイヤーver,2　
                                                                        m_Rigidbody.transform.position + new Vector3(0, 0.3f, 0) + m_Rigidbody.transform.forward * slopeDistance,         //終点
                                                                         LayerMask.GetMask(new string[] { "Terrain" })))
                 {
-                    // The second argument is passed as a direction, not an end point, so each ray
-                    // points along position+offset from the head and has no length limit. All
+                    // Three lines of headDistance from the head, forward, right and left. All
                     // three must hit Terrain to keep the plain gravity path.
-                    if (Physics.Raycast(m_headRayPoint.position,                                    //斜度のレイ始点
+                    if (Physics.Linecast(m_headRayPoint.position,                                    //斜度のレイ始点
                                                                        (m_headRayPoint.position + m_headRayPoint.forward * headDistance),      //行く時の始点（終点？）
                                                                             out headHit, LayerMask.GetMask("Terrain")) &&                           //head:前
 
-                        Physics.Raycast(m_headRayPoint.position,                                    //headの座標
+                        Physics.Linecast(m_headRayPoint.position,                                    //headの座標
                                                                        (m_headRayPoint.position + m_headRayPoint.right * headDistance),            //終点
                                                                            out headHit, LayerMask.GetMask("Terrain")) &&                           //head:右
 
-                        Physics.Raycast(m_headRayPoint.position,                                    //headの座標
+                        Physics.Linecast(m_headRayPoint.position,                                    //headの座標
                                                                        (m_headRayPoint.position + -m_headRayPoint.right * headDistance),           //終点
                                                                            out headHit, LayerMask.GetMask("Terrain")))                             //head:左
                     { 
@@ -891,8 +887,8 @@ public class Player : MonoBehaviour//プレイヤーver,2　
                         //明らかに上り坂でx軸方向からの移動の場合
 
                         m_Rigidbody.velocity = au * speed + new Vector3(0, m_Rigidbody.velocity.y, 0);
-                        // Each pair of assignments keeps only the second, keyboard-based value;
-                        // the stick-based line before it has no lasting effect.
+                        // Each pair of assignments keeps only the second: the keys' direction, or
+                        // the stick's when no key is pressed.
                         m_Rigidbody.velocity = foju * speed + new Vector3(0, m_Rigidbody.velocity.y, 0);
                     }
                     else
@@ -900,7 +896,7 @@ public class Player : MonoBehaviour//プレイヤーver,2　
                         // When there is no terrain around the head, 0.3 is added to the current
                         // vertical speed on every physics step to help lift the body up the step.
                         m_Rigidbody.velocity = au * speed + new Vector3(0, m_Rigidbody.velocity.y + 0.3f, 0);     //この値を加算をしないようにする　velocity = 速さ
-                        m_Rigidbody.velocity = foju * speed + new Vector3(0, m_Rigidbody.velocity.y + 0.3f, 0);     //この値を加算をしないようにする
+                        m_Rigidbody.velocity = foju * speed + new Vector3(0, m_Rigidbody.velocity.y, 0);     //この値を加算をしないようにする
                     } 
                 }
                 else
@@ -917,8 +913,8 @@ public class Player : MonoBehaviour//プレイヤーver,2　
                 m_Rigidbody.velocity = foju * speed + new Vector3(0, m_Rigidbody.velocity.y, 0);
             }
 
-            // LookRotation gets a zero vector whenever one of the two inputs is idle. The second
-            // Slerp runs after the first, so the keyboard direction wins.
+            // An idle input has taken the other's direction above, so LookRotation never gets a zero
+            // vector. The second Slerp runs after the first, so the keyboard direction wins.
             if (au != Vector3.zero || foju != Vector3.zero)                                                 //入力値が0でない時に向きを変える
             {
                 transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(au),      //なめらかに向かせる時の補間

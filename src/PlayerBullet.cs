@@ -121,9 +121,8 @@ public class PlayerBullet : MonoBehaviour {
             m_AudioSource.PlayOneShot(m_PlayerSound.sounds[3]);
         }
 
-        // About 0.6 s in, one bullet fires. If a frame jumps past the 0.06–0.07 window, the
-        // counter keeps rising and never fires.
-        if(waterCounter >= 0.06f && waterCounter <= 0.07f)
+        // About 0.6 s in, one bullet fires, also when a long frame jumps past 0.07.
+        if(waterCounter >= 0.06f)
         {
             waterCounter = 0;
             isWaterShot = true;

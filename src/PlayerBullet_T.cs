@@ -78,7 +78,8 @@ public class PlayerBullet_T : MonoBehaviour
             m_AudioSource.PlayOneShot(m_PlayerSound.sounds[3]);
         }
         //水鉄砲発射後のタイミングで水を生成するため、waterカウントをリセットしている。
-        if (waterCounter >= 0.06f && waterCounter <= 0.07f )
+        // A long frame that jumps past 0.07 still fires.
+        if (waterCounter >= 0.06f)
         {
             waterCounter = 0;
             isWaterShot = true;

@@ -380,7 +380,7 @@ public class PlayerCamera : MonoBehaviour
     private void ResetCamera()
     {
 
-        if (Input.GetKeyDown(KeyCode.Space) && slerpSwitch == false || Input.GetAxis("R3") >= 1f && slerpSwitch == false)
+        if (Input.GetKey(KeyCode.Space) && slerpSwitch == false || Input.GetAxis("R3") >= 1f && slerpSwitch == false)
         {
             if (pushCounter >= 0.1f && pushCounter <= 0.1f)
             {
@@ -389,9 +389,9 @@ public class PlayerCamera : MonoBehaviour
             }
 
         }
-        // pushCounter rises only on frames with a press and goes back to zero on any frame without
-        // one.
-        if (Input.GetKeyDown(KeyCode.Space) || Input.GetAxis("R3") >= 1f)
+        // pushCounter rises on frames the key or R3 is held and goes back to zero on any frame
+        // without, so a hold resets the camera on its second frame.
+        if (Input.GetKey(KeyCode.Space) || Input.GetAxis("R3") >= 1f)
         {
             pushCounter += 0.1f;
         }

@@ -264,6 +264,8 @@ public class PlayerOverlay : MonoBehaviour
     {
         if (GameObject.Find("DirectionCamera") != null)  // ボス撃破後
         {
+            // It may have been inactive when Start looked for it.
+            m_DirectionCamera = GameObject.Find("DirectionCamera").GetComponent<DirectionCamera>();
             BossFadeIn();
             BossFadeOut();
         }

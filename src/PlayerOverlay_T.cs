@@ -283,6 +283,8 @@ public class PlayerOverlay_T : MonoBehaviour {
     {
         if(GameObject.Find("DirectionCamera") != null)
         {
+            // It may have been inactive when Start looked for it.
+            m_DirectionCamera = GameObject.Find("DirectionCamera").GetComponent<DirectionCamera>();
             BossFadeIn();
             BossFadeOut();
         }

@@ -48,6 +48,18 @@ public class PlayerTests
         Host.SetAxis("Vertical", 0);
         Assert.True(player.transform.position.z > 0.8f);
         Assert.True(Vector3.Distance(girl.transform.position, girlBefore) > 0.8f, "the girl follows");
+
+        StageScene.Boot(new Vector3(0, 0, 5));
+        Host.SetAxis("LeftStickX", 1);
+        Host.Run(0.5f);
+        Host.SetAxis("LeftStickX", 0);
+        Assert.True(player.transform.position.x > 0, "the stick moves him");
+        Assert.InRange(player.transform.eulerAngles.y, 1, 135);
+        var crate = new GameObject("Crate");
+        crate.AddComponent<BoxCollider>();
+        crate.AddComponent<Rigidbody>().velocity = new Vector3(0, 0, 60);
+        Host.Run(0.2f);
+        Assert.Equal(GameObject.Find("Enemy"), player.GetComponentInChildren<EnemyTarget>().EnemyJudement());
     }
 
     [Fact]
@@ -96,6 +108,8 @@ public class PlayerTests
         Assert.NotEqual("GirlVoice0", voice.clip?.name);
         Assert.True(Host.RunUntil(() => voice.clip.name == "GirlVoice0", 1.5f));
         Assert.True(voice.isPlaying && voice.loop);
+        Host.Run(0.2f);
+        Assert.True(voice.time > 0.1f, "the cry is not restarted");
 
         Object.FindObjectOfType<EnemyManager>().DragEnd = true;
         Host.Run(0.1f);
@@ -119,6 +133,16 @@ public class PlayerTests
         Host.SetAxis("R3", 0);
         Host.Run(0.5f);
         Assert.True(Quaternion.Angle(rig.rotation, player.resetRotation) < 1);
+
+        Object.FindObjectOfType<PauseManager>().PauseOffState_ = true;
+        Host.SetAxis("RightStickX", 1);
+        Host.Run(0.5f);
+        Host.SetAxis("RightStickX", 0);
+        Host.SetKey(KeyCode.Space, true);
+        Host.Run(0.1f);
+        Host.SetKey(KeyCode.Space, false);
+        Host.Run(0.5f);
+        Assert.True(Quaternion.Angle(rig.rotation, player.resetRotation) < 1, "the reset key");
     }
 
     [Fact]
@@ -138,12 +162,20 @@ public class PlayerTests
         Stage.Press("ButtonB");
         Assert.True(Host.RunUntil(() => Alpha("GirlOverlay") >= 1 && Alpha("PlayerOverlay") <= 0, 1));
         Assert.True(GameObject.Find("GirlOverlay").transform.position.x > Screen.width / 2f);
+
+        GameObject cut = null;
+        Stage.Boot("BossStage", () => { BossTests.Build(); cut = GameObject.Find("DirectionCamera"); cut.SetActive(false); });
+        Host.Run(0.2f);
+        cut.SetActive(true);
+        Host.SetAxis("Vertical", 1);
+        Assert.True(Host.RunUntil(() => Alpha("PlayerOverlay") < 0.5f, 1), "walking with a direction camera found after Start hides it");
+        Host.SetAxis("Vertical", 0);
     }
 
     [Fact]
     public void RainStartsAfterLettingGoAndStopsWhenHoldingAgain()
     {
-        StageScene.Boot();
+        Stage.Boot("Stage1", () => { StageScene.Build(); player.m_Rain = null; });
         Host.Run(2);
         Assert.Null(GameObject.Find("Rain01"));
         Stage.Press("ButtonB");

@@ -58,7 +58,7 @@ public static class StageScene
         player.AddComponent<Rigidbody>();
         player.AddComponent<AudioSource>();
         var p = Capsule<Player>(player);
-        p.moveSpeed = 60;
+        p.moveSpeed = 1;
         p.sound01 = Host.Clip("HandShake", 1);
         p.sound02 = Host.Clip("PlayerDeath", 1);
         Host.Set(p, "m_HandShakeEffect", Host.Prefab("HandShakeEffect"));
