@@ -156,7 +156,7 @@ public class Enemy_Tutorial : MonoBehaviour
         }
 
         // プレイヤーが生存しているかつ、敵がコリジョンオブジェクトと衝突していない時のみﾌﾟﾚｲﾔｰが存在するか、敵が衝突しているかを判定
-        if (GameObject.FindGameObjectWithTag("Player") || GameObject.FindGameObjectWithTag("Girl") && !isCollide)
+        if ((GameObject.FindGameObjectWithTag("Player") || GameObject.FindGameObjectWithTag("Girl")) && !isCollide)
         {
             enemyAlpha.AlphaUpdate();
 

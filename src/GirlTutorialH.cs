@@ -188,9 +188,9 @@ public class GirlTutorialH : MonoBehaviour
                 m_RunSound.SetActive(false);
             }
         }
-        // A zero velocity would give LookRotation a zero vector, which Unity reports as a zero
-        // viewing vector.
-        if (GirlPos.magnitude > 0)
+        // A zero velocity would give LookRotation a zero vector, so standing still leaves her facing
+        // the player.
+        if (GirlPos.magnitude > 0 && velocity != Vector3.zero)
         {
             transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(velocity), 0.2f);
         }

@@ -199,14 +199,12 @@ public class Girl_Tutorial : MonoBehaviour
             m_AudioSource.Stop();
         }
 
-        // Setting sound02 replaces the cry clip; it is played and stopped in the same frame.
-        if (ninicounter <= 0.01f)
+        // Setting sound02 replaces the cry clip; it plays once.
+        if (ninicounter <= 0.01f && m_AudioSource.clip != sound02)
         {
             m_AudioSource.clip = sound02;
 
             m_AudioSource.Play();
-
-            m_AudioSource.Stop();
 
         }
 
@@ -250,10 +248,10 @@ public class Girl_Tutorial : MonoBehaviour
         }
 
         //回転
-        if (GirlPos.magnitude > 0f)
+        if (GirlPos.magnitude > 0f && velocity != Vector3.zero)
         {
-            // LookRotation of a zero velocity gives a warning and identity, which happens before
-            // she first moves.
+            // A zero velocity (before she first moves, or standing) would give LookRotation a
+            // zero vector.
             transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(velocity), 0.2f);
         }
 
@@ -290,8 +288,9 @@ public class Girl_Tutorial : MonoBehaviour
     //死ぬ
     void Death()
     {
-        //音を鳴らす
-        m_AudioSource.PlayOneShot(sound01);
+        //音を鳴らす: once, on the first DEATH frame
+        if (!deathCheck)
+            m_AudioSource.PlayOneShot(sound01);
 
         //死ぬアニメーション
         m_Animator.SetBool("Death", true);

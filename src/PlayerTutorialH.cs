@@ -148,12 +148,13 @@ public class PlayerTutorialH : MonoBehaviour
 
 
     /// <summary>
-    /// m_Rain is used before it is reassigned from "RainManager", so the Inspector reference must
-    /// be set or SetActive throws; afterwards the field points at the found object.
+    /// m_Rain, if set in the Inspector, is enabled before it is reassigned from "RainManager";
+    /// afterwards the field points at the found object.
     /// </summary>
     private void Start()
     {
-        m_Rain.SetActive(true);
+        if (m_Rain != null)
+            m_Rain.SetActive(true);
         m_Player = GameObject.FindGameObjectWithTag("Player");
         m_Girl = GameObject.FindGameObjectWithTag("Girl");
         m_Rain = GameObject.Find("RainManager");
@@ -686,6 +687,9 @@ public class PlayerTutorialH : MonoBehaviour
 
             Vector3 resultVelocity = cameraForward * L_stickY + Camera.main.transform.right * L_stickX;
             Vector3 resultVelocity2 = cameraForward * moveZ + Camera.main.transform.right * moveX;
+            // Either input moves and turns the player: an idle one takes the other's direction.
+            if (resultVelocity == Vector3.zero) resultVelocity = resultVelocity2;
+            if (resultVelocity2 == Vector3.zero) resultVelocity2 = resultVelocity;
 
             // A step ray hits terrain: a gentle face (≤ slopeLimit) or a steep one with nothing at
             // knee height (0.3 up) counts as climbable.
@@ -695,7 +699,7 @@ public class PlayerTutorialH : MonoBehaviour
                 {
                     // Unless all three head rays hit terrain, 0.3 is added to vertical speed to
                     // lift the body over the step.
-                    if (Physics.Raycast(m_headRayPoint.position, m_headRayPoint.position + m_headRayPoint.forward * headDistance, out headHit, LayerMask.GetMask("Terrain")) && Physics.Raycast(m_headRayPoint.position, m_headRayPoint.position + m_headRayPoint.right * headDistance, out headHit, LayerMask.GetMask("Terrain")) && Physics.Raycast(m_headRayPoint.position, m_headRayPoint.position + (-m_headRayPoint.right) * headDistance, out headHit, LayerMask.GetMask("Terrain")))
+                    if (Physics.Linecast(m_headRayPoint.position, m_headRayPoint.position + m_headRayPoint.forward * headDistance, out headHit, LayerMask.GetMask("Terrain")) && Physics.Linecast(m_headRayPoint.position, m_headRayPoint.position + m_headRayPoint.right * headDistance, out headHit, LayerMask.GetMask("Terrain")) && Physics.Linecast(m_headRayPoint.position, m_headRayPoint.position + (-m_headRayPoint.right) * headDistance, out headHit, LayerMask.GetMask("Terrain")))
                     {
                         m_Rigidbody.velocity = resultVelocity * speed_ + new Vector3(0, m_Rigidbody.velocity.y, 0);
                         m_Rigidbody.velocity = resultVelocity2 * speed_ + new Vector3(0, m_Rigidbody.velocity.y, 0);
@@ -703,7 +707,7 @@ public class PlayerTutorialH : MonoBehaviour
                     else
                     {
                         m_Rigidbody.velocity = resultVelocity * speed_ + new Vector3(0, m_Rigidbody.velocity.y + 0.3f, 0);
-                        m_Rigidbody.velocity = resultVelocity2 * speed_ + new Vector3(0, m_Rigidbody.velocity.y + 0.3f, 0);
+                        m_Rigidbody.velocity = resultVelocity2 * speed_ + new Vector3(0, m_Rigidbody.velocity.y, 0);
                     }
                 }
             else

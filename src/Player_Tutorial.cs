@@ -205,7 +205,9 @@ public class Player_Tutorial : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        m_Rain.SetActive(true);
+        // The Inspector's rain may be left empty.
+        if (m_Rain != null)
+            m_Rain.SetActive(true);
 
         //各オブジェクトの取得
         m_Player = GameObject.FindGameObjectWithTag("Player");
@@ -412,10 +414,10 @@ public class Player_Tutorial : MonoBehaviour
         distance = Vector3.Distance(new Vector3(m_GirlPos.x, 0, m_GirlPos.z), new Vector3(m_PlayerPos.x, 0, m_PlayerPos.z));
 
         //移動速度
-        moveX = Input.GetAxis("Horizontal") * (moveSpeed * Time.deltaTime);
-        moveZ = Input.GetAxis("Vertical") * (moveSpeed * Time.deltaTime);
-        L_stickX = Input.GetAxis("LeftStickX") * (moveSpeed * Time.deltaTime);
-        L_stickY = Input.GetAxis("LeftStickY") * (moveSpeed * Time.deltaTime);
+        moveX = Input.GetAxis("Horizontal");
+        moveZ = Input.GetAxis("Vertical");
+        L_stickX = Input.GetAxis("LeftStickX");
+        L_stickY = Input.GetAxis("LeftStickY");
 
         //手を繋ぐ状態への移行
         if (((Input.GetKeyDown(KeyCode.F) && distance <= 1.5f) && !m_EnemyManager.DraggingGirl) ||
@@ -471,10 +473,11 @@ public class Player_Tutorial : MonoBehaviour
         }
 
         //入力されたキーの方向に移動させる
-        if (m_Rigidbody.velocity.magnitude > 0.1f)
+        // Only the ground-plane velocity turns the hero, so falling or climbing does not tilt him.
+        if (Vector3.Scale(m_Rigidbody.velocity, new Vector3(1, 0, 1)).magnitude > 0.1f)
         {
             m_Rigidbody.rotation =
-            Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(m_Rigidbody.velocity), quaternionSpeed);
+            Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(Vector3.Scale(m_Rigidbody.velocity, new Vector3(1, 0, 1))), quaternionSpeed);
         }
 
         //WalkとRunの処理
@@ -542,16 +545,16 @@ public class Player_Tutorial : MonoBehaviour
     {
         m_PlayerMoveState = PlayerMoveState_T.DOWN;
 
-        // Grows by 0.1 per second, so 0.1 is reached at about 1 s and 0.41 at about 4.1 s. The
-        // 0.005 windows last about 0.05 s, so each clip can restart on several frames.
+        // Grows by 0.1 per second, so 0.1 is reached at about 1 s and 0.41 at about 4.1 s. Each
+        // clip starts on the frame its mark is passed.
         downCounter += 0.1f * Time.deltaTime;
 
-        if (downCounter >= 0.1f && downCounter <= 0.105f)
+        if (downCounter >= 0.1f && downCounter - 0.1f * Time.deltaTime < 0.1f)
         {
             m_AudioSource.clip = m_PlayerSound.sounds[0];
             m_AudioSource.Play();
         }
-        if (downCounter >= 0.2f && downCounter <= 0.205f)
+        if (downCounter >= 0.2f && downCounter - 0.1f * Time.deltaTime < 0.2f)
         {
             m_Animator.SetBool("Release", false);
             m_AudioSource.clip = m_PlayerSound.sounds[1];
@@ -679,12 +682,15 @@ public class Player_Tutorial : MonoBehaviour
 
     void MoveProcess(float speed_)
     {
-        speed_ *= Time.deltaTime;
+        // speed_ is in units per second: the physics step applies the time.
         // Camera forward flattened to XZ, so tilting the camera does not make the hero walk into
         // the ground or the air.
         var forward = Vector3.Scale(Camera.main.transform.forward, new Vector3(1, 0, 1)).normalized;
         Vector3 leftstick = forward * L_stickY + Camera.main.transform.right * L_stickX;
         Vector3 moveInput = forward * moveZ + Camera.main.transform.right * moveX;
+        // Either input moves and turns the hero: an idle one takes the other's direction.
+        if (leftstick == Vector3.zero) leftstick = moveInput;
+        if (moveInput == Vector3.zero) moveInput = leftstick;
 
         //坂を登るコード
         if (Physics.Linecast(m_SlopeRayPoint.position, m_SlopeRayPoint.position + (m_SlopeRayPoint.forward * stepDistance), out slopeHit, LayerMask.GetMask("Terrain")))//視線向きに坂があるか判定
@@ -694,11 +700,11 @@ public class Player_Tutorial : MonoBehaviour
                 (Vector3.Angle(m_Rigidbody.transform.up, slopeHit.normal) > slopeLimit &&
                 !Physics.Linecast(m_Rigidbody.transform.position + new Vector3(0, 0.3f, 0), m_Rigidbody.transform.position + new Vector3(0, 0.3f, 0) + (m_Rigidbody.transform.forward * slopeDistance), LayerMask.GetMask("Terrain"))))
             {
-                // The second argument of Raycast is a direction, but a point is passed here. The
-                // head check passes only when all three rays hit Terrain.
-                if (Physics.Raycast(m_headRayPoint.position, m_headRayPoint.position + (m_headRayPoint.forward * headDistance), out headHit, LayerMask.GetMask("Terrain")) &&
-                    Physics.Raycast(m_headRayPoint.position, m_headRayPoint.position + (m_headRayPoint.right * headDistance), out headHit, LayerMask.GetMask("Terrain")) &&
-                    Physics.Raycast(m_headRayPoint.position, m_headRayPoint.position + (-m_headRayPoint.right * headDistance), out headHit, LayerMask.GetMask("Terrain")))
+                // Lines of headDistance from the head. The head check passes only when all three
+                // hit Terrain.
+                if (Physics.Linecast(m_headRayPoint.position, m_headRayPoint.position + (m_headRayPoint.forward * headDistance), out headHit, LayerMask.GetMask("Terrain")) &&
+                    Physics.Linecast(m_headRayPoint.position, m_headRayPoint.position + (m_headRayPoint.right * headDistance), out headHit, LayerMask.GetMask("Terrain")) &&
+                    Physics.Linecast(m_headRayPoint.position, m_headRayPoint.position + (-m_headRayPoint.right * headDistance), out headHit, LayerMask.GetMask("Terrain")))
                 {
                     // Each velocity line is overwritten by the keyboard line after it, so when
                     // both are used, keyboard input wins.
@@ -711,7 +717,7 @@ public class Player_Tutorial : MonoBehaviour
                     // slope is ahead.
                     m_Rigidbody.velocity = leftstick * speed_ + new Vector3(0, m_Rigidbody.velocity.y + 0.3f, 0);
 
-                    m_Rigidbody.velocity = moveInput * speed_ + new Vector3(0, m_Rigidbody.velocity.y + 0.3f, 0);
+                    m_Rigidbody.velocity = moveInput * speed_ + new Vector3(0, m_Rigidbody.velocity.y, 0);
                 }
             }
             //それ以外の時
@@ -729,8 +735,8 @@ public class Player_Tutorial : MonoBehaviour
             m_Rigidbody.velocity = moveInput * speed_ + new Vector3(0, m_Rigidbody.velocity.y, 0);
         }
 
-        // LookRotation of a zero vector gives a log warning, and one of the two inputs can be zero
-        // here.
+        // An idle input has taken the other's direction above, so LookRotation gets no zero
+        // vector.
         if (leftstick != Vector3.zero || moveInput != Vector3.zero)
         {
             transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(leftstick), quaternionSpeed * Time.deltaTime);

@@ -22,8 +22,8 @@ public class RestartTutorial : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // A coroutine starts every frame; once the flag is true, each one waits 1 s and loads, so
-        // several loads can be queued.
+        // A coroutine starts every frame until the flag is true; that one disables this
+        // behaviour, waits 1 s and loads once.
         StartCoroutine(WaitDeath(SceneName));
     }
 
@@ -35,6 +35,7 @@ public class RestartTutorial : MonoBehaviour
     {
         if (m_Girl.SceneTradision)
         {
+            enabled = false;
             yield return new WaitForSeconds(1.0f);
             SceneManager.LoadScene(scenename);
         }

@@ -29,16 +29,15 @@ public class ScreenMaskTutorial : MonoBehaviour
     }
 
     /// <summary>
-    /// A new coroutine starts every frame; each stops once the top bar is past its bound, but while
-    /// moving several step the bars together.
+    /// A move starts only when none is running, so one coroutine steps the bars at a time.
     /// </summary>
     void Update()
     {
-        if (m_TutorialManager.SCREENSWICTH)
+        if (m_TutorialManager.SCREENSWICTH && !IsMoving)
         {
             StartCoroutine(In());
         }
-        else if(!m_TutorialManager.SCREENSWICTH)
+        else if(!m_TutorialManager.SCREENSWICTH && !IsMoving)
         {
             StartCoroutine(Out());
         }

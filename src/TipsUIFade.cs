@@ -231,9 +231,10 @@ public class TipsUIFade : MonoBehaviour
         {
             yield return new WaitForSeconds(1f);
         }
-        // This runs even after fadechack is set, which keeps re-enabling the fade in sound. FadeIn
-        // itself does nothing once fadechack is true.
-        SE_.SetActive(true);
+        // The fade in sound is enabled only until the tip starts closing. FadeIn itself does
+        // nothing once fadechack is true.
+        if (!fadechack)
+            SE_.SetActive(true);
         FadeIn();
     }
 

@@ -80,8 +80,8 @@ public class TutorialFade : MonoBehaviour
     void SceneFadeOut()
     {
 
-        // Steps by fadeSpeed each frame, not scaled by frame time.
-        alpha += fadeSpeed;
+        // fadeSpeed is the seconds for a full fade, as in FadeIn and FadeOut.
+        alpha += Time.deltaTime / fadeSpeed;
         SetColor();
         if (alpha >= 1f)
         {

@@ -65,12 +65,14 @@ public class TutorialTests
         Assert.True(Host.RunUntil(() => tipsImage.color.a >= 1, 3), "the tips fade in");
         Assert.Equal(PlayerState.IDLE, player.m_PlayerState);
         Assert.True(Host.RunUntil(() => tips.TipsFadeEnd, 8), "the tips fade out");
+        Assert.Null(GameObject.Find("SE"));
         Assert.Equal(PlayerState.PLAY, player.m_PlayerState);
 
         Stage.Press("ButtonA");
         Assert.True(Host.RunUntil(() => Object.FindObjectOfType<TutorialCollider>().isHit, 2), "the shot hits the target");
         Host.Run(0.2f);
         Assert.True(tutorial.TutorialSwitch);
+        Assert.True(GameObject.Find("ScreenMask_top").GetComponent<RectTransform>().anchoredPosition.y > 210, "the bars slide in step by step");
         Assert.Equal(PlayerState.IDLE, player.m_PlayerState);
         Assert.True(Host.RunUntil(() => GameObject.Find("Narration0") != null, 1.5f), "the narration plays");
         Assert.True(Host.RunUntil(() => GameObject.Find("Zimaku") != null, 1));
@@ -128,6 +130,36 @@ public class TutorialTests
     }
 
     [Fact]
+    public void TheTutorialHeroWalksAtHisSpeedWithTheRainLeftEmpty()
+    {
+        Stage.Boot("Tutorial", () =>
+        {
+            StageScene.Build();
+            var hero = new GameObject("Player_Tutorial") { tag = "Player" };
+            hero.AddComponent<Rigidbody>();
+            hero.AddComponent<AudioSource>();
+            hero.AddComponent<Animator>();
+            hero.AddComponent<Player_Tutorial>();
+            foreach (string n in new[] { "ResetCameraPosition", "SlopeRayPoint", "HeadRayPoint" }) StageScene.Child(hero, n, Vector3.up);
+            var sister = new GameObject("Girl_Tutorial");
+            sister.transform.position = new Vector3(1, 0, 0);
+            sister.AddComponent<Rigidbody>();
+            sister.AddComponent<AudioSource>();
+            sister.AddComponent<Animator>();
+            sister.AddComponent<Girl_Tutorial>();
+            new GameObject("rain");
+        });
+        Transform hero = GameObject.Find("Player_Tutorial").transform;
+        Stage.Press("ButtonB");
+        Host.Run(0.3f);
+        Assert.True(Vector3.Angle(GameObject.Find("Girl_Tutorial").transform.forward, Vector3.left) < 5, "held still, she keeps looking at him");
+        Host.SetAxis("Vertical", 1);
+        Host.Run(1);
+        Host.SetAxis("Vertical", 0);
+        Assert.InRange(hero.position.z, 2.1f, 2.4f);
+    }
+
+    [Fact]
     public void TheSecondTutorialPlayerFiresThroughItsOwnWaterGun()
     {
         Stage.Boot("Tutorial", () =>
@@ -137,7 +169,8 @@ public class TutorialTests
             boy.AddComponent<AudioSource>();
             boy.AddComponent<Animator>();
             boy.AddComponent<CapsuleCollider>();
-            boy.AddComponent<PlayerTutorialH>().m_Rain = new GameObject("RainManager");
+            boy.AddComponent<PlayerTutorialH>();
+            new GameObject("RainManager");
             boy.AddComponent<PlayerSound>().sounds = StageScene.Clips("PlayerVoice", 8);
             var gun = boy.AddComponent<PlayerBullet_T>();
             gun.works = 0.07f;
@@ -150,6 +183,8 @@ public class TutorialTests
             girl.AddComponent<AudioSource>();
             girl.AddComponent<CapsuleCollider>();
             girl.AddComponent<GirlTutorialH>();
+            StageScene.Child(girl, "Mesh", Vector3.zero).AddComponent<SkinnedMeshRenderer>();
+            new GameObject("GirlFlash").AddComponent<GirlFlash>();
             girl.AddComponent<GirlSound>().sounds = StageScene.Clips("GirlVoice", 5);
             new GameObject("PlayerCamera");
             new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
@@ -161,5 +196,12 @@ public class TutorialTests
         Assert.Equal(PlayerStateH.WATER, boy.m_PlayerState);
         Assert.True(Host.RunUntil(() => GameObject.Find("WaterBullet(Clone)") != null, 1));
         Assert.True(Host.RunUntil(() => boy.m_PlayerState == PlayerStateH.PLAY, 1));
+
+        Transform girl = GameObject.Find("Girl").transform;
+        girl.position = new Vector3(1, 0, 0);
+        Stage.Press("ButtonB");
+        Host.Run(0.3f);
+        Assert.True(boy.ikActive);
+        Assert.True(Vector3.Angle(girl.forward, Vector3.left) < 5, "held still, she keeps looking at him");
     }
 }
