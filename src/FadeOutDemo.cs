@@ -57,7 +57,8 @@ public class FadeOutDemo : MonoBehaviour
         if (delta_time >= x)
         {
             //だんだん薄くさせるための追加
-            alpha -= fadespeed;
+            // fadespeed is the seconds for a full fade, as in FadeInDemo.
+            alpha -= Time.deltaTime / fadespeed;
 
             SetColor();
 

@@ -223,9 +223,9 @@ public class Player_Demo : MonoBehaviour
 
 void Start()
 {
-    // m_Rain must already be assigned in the inspector, because it is used before the Find below
-    // replaces it.
-    m_Rain.SetActive(true);
+    // m_Rain, if assigned in the inspector, is enabled before the Find below replaces it.
+    if (m_Rain != null)
+        m_Rain.SetActive(true);
     m_Player = GameObject.FindGameObjectWithTag("Player");
     m_Girl = GameObject.FindGameObjectWithTag("Girl");
     m_Rain = GameObject.Find("RainManager");
@@ -451,12 +451,12 @@ void Start()
         // プレイヤーから女の子の距離を計算して表示
         distance = Vector3.Distance(new Vector3(m_GirlPos.x, 0, m_GirlPos.z), new Vector3(m_PlayerPos.x, 0, m_PlayerPos.z));
         //　左右の移動処理
-        moveX = Input.GetAxis("Horizontal") * (moveSpeed * Time.deltaTime);
+        moveX = Input.GetAxis("Horizontal");
         //　前後の移動処理
-        moveZ = Input.GetAxis("Vertical") * (moveSpeed * Time.deltaTime);
+        moveZ = Input.GetAxis("Vertical");
 
-        L_stickX = Input.GetAxis("LeftStickX") * (moveSpeed * Time.deltaTime);
-        L_stickY = Input.GetAxis("LeftStickY") * (moveSpeed * Time.deltaTime);
+        L_stickX = Input.GetAxis("LeftStickX");
+        L_stickY = Input.GetAxis("LeftStickY");
         //　キーボードの「F」を押すか、コントローラーのBボタンを押すと女の子の手を掴んだり離したりする処理
         if ((Input.GetKeyDown(KeyCode.F) && distance <= 1.5f && m_EnemyManager.DraggingGirl == false) || (Input.GetButtonDown("ButtonB") && distance <= 1.5f && m_EnemyManager.DraggingGirl == false))
         {
@@ -668,14 +668,14 @@ void Start()
     //　プレイヤーの移動スクリプト
    void MoveProcess(float speed_)
     {
-        // moveX, moveZ and the stick values already include moveSpeed * deltaTime from Move(), so
-        // speed is scaled twice. Example: axis 1, moveSpeed 2.5, frame 0.016, nokeepSpeed 1.1
-        // gives moveZ 0.044. With speed 2.5 at a 0.02 fixed step, the velocity is 0.044 * 0.05 =
-        // 0.0022.
-        speed_ *= Time.deltaTime;
+        // moveX, moveZ and the stick values are the axes (times the hand speeds), and speed_ is in
+        // units per second: the physics step applies the time. Example: axis 1, moveSpeed 2.5,
+        // nokeepSpeed 1.1 gives 2.75 units per second.
         Vector3 moveForward = Vector3.Scale(Camera.main.transform.forward, new Vector3(1, 0, 1)).normalized;
         Vector3 move2L = moveForward * L_stickY + Camera.main.transform.right * L_stickX;
         Vector3 move2K = moveForward * moveZ + Camera.main.transform.right * moveX;
+        // With no key pressed, the stick's direction is kept by the velocity lines below.
+        if (move2K == Vector3.zero) move2K = move2L;
         // Looks ahead by stepDistance for Terrain only. If nothing is hit, the last branch keeps
         // the current vertical velocity so gravity still applies.
         if(Physics.Linecast(m_SlopeRayPoint.position, m_SlopeRayPoint.position + m_SlopeRayPoint.forward * stepDistance, out slopeHit, LayerMask.GetMask(new string[] { "Terrain" })))
@@ -688,23 +688,24 @@ void Start()
               m_Rigidbody.transform.position + new Vector3(0, 0.3f, 0) + m_Rigidbody.transform.forward * slopeDistance, LayerMask.GetMask(new string[] { "Terrain" }))))
           {
             
-              // When all three head rays hit Terrain, the vertical velocity is kept as it is.
+              // When all three head lines (headDistance long) hit Terrain, the vertical velocity is
+              // kept as it is.
               // Otherwise 0.3 is added upward on every step to lift the body over the obstacle.
-              if (Physics.Raycast(m_headRayPoint.position, m_headRayPoint.position + m_headRayPoint.forward * headDistance, out headHit, LayerMask.GetMask(new string[] { "Terrain" }))
-                  && Physics.Raycast(m_headRayPoint.position,m_headRayPoint.position + m_headRayPoint.right * headDistance, out headHit,LayerMask.GetMask(new string[] { "Terrain" }))
-                  && Physics.Raycast(m_headRayPoint.position,m_headRayPoint.position + -m_headRayPoint.right * headDistance, out headHit,LayerMask.GetMask(new string[] { "Terrain" })
+              if (Physics.Linecast(m_headRayPoint.position, m_headRayPoint.position + m_headRayPoint.forward * headDistance, out headHit, LayerMask.GetMask(new string[] { "Terrain" }))
+                  && Physics.Linecast(m_headRayPoint.position,m_headRayPoint.position + m_headRayPoint.right * headDistance, out headHit,LayerMask.GetMask(new string[] { "Terrain" }))
+                  && Physics.Linecast(m_headRayPoint.position,m_headRayPoint.position + -m_headRayPoint.right * headDistance, out headHit,LayerMask.GetMask(new string[] { "Terrain" })
                 ))
               {
                   m_Rigidbody.velocity = (move2L * speed_) + new Vector3(0, m_Rigidbody.velocity.y, 0);
                   // This assignment replaces the one above it, so the velocity kept is the one
-                  // built from move2K (the Horizontal/Vertical axes). move2L only affects rotation
-                  // further down.
+                  // built from move2K (the Horizontal/Vertical axes, or the stick when no key is
+                  // pressed).
                   m_Rigidbody.velocity = (move2K * speed_) + new Vector3(0, m_Rigidbody.velocity.y, 0);
               }
               else
               {
                   m_Rigidbody.velocity = (move2L * speed_) + new Vector3(0, m_Rigidbody.velocity.y + 0.3f, 0);
-                  m_Rigidbody.velocity = (move2K * speed_) + new Vector3(0, m_Rigidbody.velocity.y + 0.3f, 0);
+                  m_Rigidbody.velocity = (move2K * speed_) + new Vector3(0, m_Rigidbody.velocity.y, 0);
               }
           }
           else

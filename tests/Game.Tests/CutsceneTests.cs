@@ -171,8 +171,7 @@ public class CutsceneTests
         boy.AddComponent<CapsuleCollider>();
         boy.AddComponent<Animator>();
         var demo = boy.AddComponent<Player_Demo>();
-        demo.moveSpeed = 60;
-        demo.m_Rain = new GameObject("RainManager");
+        new GameObject("RainManager");
         boy.AddComponent<PlayerBullet>();
         foreach (string n in new[] { "ResetCameraPosition", "SlopeRayPoint", "HeadRayPoint", "PlayerBullet" }) StageScene.Child(boy, n, Vector3.up);
         new GameObject("Girl") { tag = "Girl" }.transform.position = new Vector3(5, 0, 0);
@@ -192,9 +191,13 @@ public class CutsceneTests
     {
         Stage.Boot("Demo_3_Play", DemoPlay);
         Transform boy = GameObject.Find("Player_Demo").transform;
+        Host.SetAxis("LeftStickY", 1);
+        Host.Run(0.5f);
+        Host.SetAxis("LeftStickY", 0);
+        Assert.InRange(boy.position.z, 1.2f, 1.45f);
         Host.SetAxis("Vertical", 1);
         Host.Run(0.5f);
-        Assert.True(boy.position.z > 0.3f);
+        Assert.True(boy.position.z > 2.5f);
         Stage.Press("Pause");
         Assert.Equal(Player_Demo.PlayerDemoPause.PAUSENOW, boy.GetComponent<Player_Demo>().m_PlayerDemoPause);
         float z = boy.position.z;
