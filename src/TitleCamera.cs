@@ -50,7 +50,7 @@ public class TitleCamera : MonoBehaviour
     private float rate1;
     private float rate2;
     private float rate3;
-    private float rate4;
+    private float rotationRate;
 
     // Start is called before the first frame update
     void Start()
@@ -102,9 +102,9 @@ public class TitleCamera : MonoBehaviour
             if (this.isCamera == true)
             {
                 this.rate1 += this.moveSpeed * Time.deltaTime;
-                this.rate4 += this.rotationSpeed * Time.deltaTime;
+                this.rotationRate += this.rotationSpeed * Time.deltaTime;
                 transform.position = Vector3.Lerp(transform.position, this.v_CameraPosition, rate1);
-                transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(this.r_CameraPosition), rate4);
+                transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(this.r_CameraPosition), rotationRate);
             }
 
             if (this.movecounter >= 0.4f)

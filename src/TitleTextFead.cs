@@ -31,11 +31,11 @@ public class TitleTextFead : MonoBehaviour
     {
         if (this.m_PushSound.pushCheck == true)
         {
-            FadeIn();
+            FadeOut();
         }
     }
 
-    void FadeIn()
+    void FadeOut()
     {
         // The step is per frame, not per second, so fade time depends on frame rate. 0.01 at 60
         // fps takes about 1.7 seconds from alpha 1. Alpha keeps falling after 0.
