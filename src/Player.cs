@@ -390,8 +390,6 @@ public class Player : MonoBehaviour//プレイヤーver,2　
             m_Animator.SetBool("NoWork", false);
         }
         
-        Vector3 v = RPCamera.position - this.transform.position;                            //プレイヤーの位置からカメラの位置まで
-
 
         // The forward facing is recorded only after the camera's slerp has finished.
         if (m_PlayerCamera.slerpCounter <= 0)                                               //カメラのカウンターが0になったら
@@ -701,11 +699,11 @@ public class Player : MonoBehaviour//プレイヤーver,2　
 
         Vector3 forward = Vector3.Scale(Camera.main.transform.forward, new Vector3(1, 0, 1)).normalized;
 
-        Vector3 au = forward * L_stickY + Camera.main.transform.right * L_stickX;
+        Vector3 leftstick = forward * L_stickY + Camera.main.transform.right * L_stickX;
 
         // The body is pushed opposite to the last stick input, with upward speed 2 and z forced to
         // 0, until about 0.5 s have passed, then it stops.
-        m_Rigidbody.velocity = -au + new Vector3(m_Rigidbody.velocity.x, 2, 0f);
+        m_Rigidbody.velocity = -leftstick + new Vector3(m_Rigidbody.velocity.x, 2, 0f);
 
         if (downEndCounter >= 0.05f)
         {
@@ -836,24 +834,21 @@ public class Player : MonoBehaviour//プレイヤーver,2　
     /// <summary>
     /// カメラの方向に沿って移動する処理
     /// </summary>
-    /// <param name="speed_"></param>
-    void MoveProcess(float speed_)
+    /// <param name="speed">A velocity in units per second: the physics step applies the time.</param>
+    void MoveProcess(float speed)
     {
-        // A velocity in units per second: the physics step applies the time.
-        float speed = speed_;                                           // ★スピード調整
-
         // With the player camera disabled no velocity is set at all, so the body keeps whatever
         // velocity it already had.
         if(g_PlayerCamera.activeSelf)
         {
             Vector3 forward = Vector3.Scale(Camera.main.transform.forward, new Vector3(1, 0, 1)).normalized;        //カメラのz軸方向
 
-            Vector3 au = forward * L_stickY + Camera.main.transform.right * L_stickX;                               //方向に入力を反映
+            Vector3 leftstick = forward * L_stickY + Camera.main.transform.right * L_stickX;                               //方向に入力を反映
 
-            Vector3 foju = forward * moveZ + Camera.main.transform.right * moveX;
+            Vector3 moveInput = forward * moveZ + Camera.main.transform.right * moveX;
             // Either input moves and turns the player: an idle one takes the other's direction.
-            if (au == Vector3.zero) au = foju;
-            if (foju == Vector3.zero) foju = au;
+            if (leftstick == Vector3.zero) leftstick = moveInput;
+            if (moveInput == Vector3.zero) moveInput = leftstick;
 
             // A short forward line on the Terrain layer only, from the slope ray point. Hitting
             // nothing counts as flat ground.
@@ -886,40 +881,40 @@ public class Player : MonoBehaviour//プレイヤーver,2　
                        
                         //明らかに上り坂でx軸方向からの移動の場合
 
-                        m_Rigidbody.velocity = au * speed + new Vector3(0, m_Rigidbody.velocity.y, 0);
+                        m_Rigidbody.velocity = leftstick * speed + new Vector3(0, m_Rigidbody.velocity.y, 0);
                         // Each pair of assignments keeps only the second: the keys' direction, or
                         // the stick's when no key is pressed.
-                        m_Rigidbody.velocity = foju * speed + new Vector3(0, m_Rigidbody.velocity.y, 0);
+                        m_Rigidbody.velocity = moveInput * speed + new Vector3(0, m_Rigidbody.velocity.y, 0);
                     }
                     else
                     {
                         // When there is no terrain around the head, 0.3 is added to the current
                         // vertical speed on every physics step to help lift the body up the step.
-                        m_Rigidbody.velocity = au * speed + new Vector3(0, m_Rigidbody.velocity.y + 0.3f, 0);     //この値を加算をしないようにする　velocity = 速さ
-                        m_Rigidbody.velocity = foju * speed + new Vector3(0, m_Rigidbody.velocity.y, 0);     //この値を加算をしないようにする
+                        m_Rigidbody.velocity = leftstick * speed + new Vector3(0, m_Rigidbody.velocity.y + 0.3f, 0);     //この値を加算をしないようにする　velocity = 速さ
+                        m_Rigidbody.velocity = moveInput * speed + new Vector3(0, m_Rigidbody.velocity.y, 0);     //この値を加算をしないようにする
                     } 
                 }
                 else
                 {
                     // A steep wall drops the vertical component entirely, so gravity's fall speed
                     // is thrown away while pressing into it.
-                    m_Rigidbody.velocity = au * speed;
-                    m_Rigidbody.velocity = foju * speed;
+                    m_Rigidbody.velocity = leftstick * speed;
+                    m_Rigidbody.velocity = moveInput * speed;
                 }
             }
             else
             {
-                m_Rigidbody.velocity = au * speed + new Vector3(0, m_Rigidbody.velocity.y, 0);              //ベロシティで移動（重力も存在している）
-                m_Rigidbody.velocity = foju * speed + new Vector3(0, m_Rigidbody.velocity.y, 0);
+                m_Rigidbody.velocity = leftstick * speed + new Vector3(0, m_Rigidbody.velocity.y, 0);              //ベロシティで移動（重力も存在している）
+                m_Rigidbody.velocity = moveInput * speed + new Vector3(0, m_Rigidbody.velocity.y, 0);
             }
 
             // An idle input has taken the other's direction above, so LookRotation never gets a zero
             // vector. The second Slerp runs after the first, so the keyboard direction wins.
-            if (au != Vector3.zero || foju != Vector3.zero)                                                 //入力値が0でない時に向きを変える
+            if (leftstick != Vector3.zero || moveInput != Vector3.zero)                                                 //入力値が0でない時に向きを変える
             {
-                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(au),      //なめらかに向かせる時の補間
+                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(leftstick),      //なめらかに向かせる時の補間
                                             quaternionSpeed * Time.deltaTime);
-                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(foju),
+                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(moveInput),
                                             quaternionSpeed * Time.deltaTime);
             }
 
