@@ -90,7 +90,7 @@ public class Girl : MonoBehaviour
     void Update()
     {
         //MEMO: プレイヤーのEnemyManagerから相手の手にあるかどうかのチェックを持ってくる
-        IsTakeAwaySister = m_EnemyManager.GetComponent<EnemyManager>().DragEnd;
+        IsTakeAwaySister = m_EnemyManager.DragEnd;
         //プレイヤーが拾った時に判定を消す
         ColliderNone();
         switch (m_GirlState)

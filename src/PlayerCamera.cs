@@ -367,12 +367,12 @@ public class PlayerCamera : MonoBehaviour
         }
 
         //カメラ回転速度
-        Vector3 a = new Vector3(x * moveSpeed * Time.deltaTime, y * moveSpeed * Time.deltaTime, 0);
+        Vector3 keyRotation = new Vector3(x * moveSpeed * Time.deltaTime, y * moveSpeed * Time.deltaTime, 0);
         // 右スティック
-        Vector3 pos = new Vector3(R_stickY, R_stickX, 0);
+        Vector3 stickRotation = new Vector3(R_stickY, R_stickX, 0);
         //回転の二つをまとめる処理
-        transform.eulerAngles += new Vector3(a.x, a.y);
-        transform.eulerAngles += new Vector3(pos.x, pos.y);
+        transform.eulerAngles += new Vector3(keyRotation.x, keyRotation.y);
+        transform.eulerAngles += new Vector3(stickRotation.x, stickRotation.y);
 
 
     }

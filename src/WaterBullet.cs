@@ -29,20 +29,11 @@ public class WaterBullet : MonoBehaviour
     {
         // Lock-on is re-read every frame, so steering stops as soon as the target is lost and the
         // shot flies straight on.
-        GameObject tmplockOnObject = m_EnemyTarget.EnemyJudement();
-        if (tmplockOnObject != null)
-        {
-            m_LockOnTarget = tmplockOnObject;
-        }
-        else
-        {
-            m_LockOnTarget = null;
-        }
+        m_LockOnTarget = m_EnemyTarget.EnemyJudement();
         if (m_LockOnTarget)
         {
             LockOnTarget(m_LockOnTarget);
 
-            Quaternion lookLotation = Quaternion.RotateTowards(this.transform.rotation, m_LockOnTarget.transform.rotation, homing);
             if(Mathf.DeltaAngle(this.transform.eulerAngles.y, m_LockOnTarget.transform.eulerAngles.y)<-0.1f){
                  this.transform.Rotate(new Vector3(0,-5,0));
             }
