@@ -241,7 +241,7 @@ public class Boss : MonoBehaviour {
         m_Timer += Time.deltaTime;
         // True for exactly one frame after any assignment to CurrentState, which is what the "once
         // only" blocks in each state rely on.
-        m_TriggerStateChange = (CurrentState != m_BossState_Previous ? true : false);
+        m_TriggerStateChange = CurrentState != m_BossState_Previous;
         m_BossState_Previous = CurrentState;
 
         if (m_TriggerStateChange)
@@ -348,7 +348,7 @@ public class Boss : MonoBehaviour {
         m_SE.PlayOneShot(FloorStrikeSE);
 
         // 打撃エフェクト
-        Vector3 pos = GameObject.Find("FrameBallPos").GetComponent<Transform>().position;
+        Vector3 pos = GameObject.Find("FrameBallPos").transform.position;
         // Eight balls, one every 45 degrees (0, 45 … 315), spread in a ring around the strike
         // point.
         for (int i = 0; i < 360; i += 45)
@@ -644,9 +644,9 @@ public class Boss : MonoBehaviour {
 
         // Counted before the broken crystal is destroyed, so the length includes the one just hit:
         // 3 means the first break, 2 the second, 1 the last.
-        var golist = GameObject.FindGameObjectsWithTag("Crystal");
+        var crystals = GameObject.FindGameObjectsWithTag("Crystal");
 
-        switch(golist.Length)
+        switch(crystals.Length)
         {
             case 1:
                 m_Animator.SetTrigger("None");
@@ -679,18 +679,18 @@ public class Boss : MonoBehaviour {
 
     void SetTagArmColliders(bool frag)
     {
-        foreach (var i in Arm_Colliders)
+        foreach (var armCollider in Arm_Colliders)
         {
             // The tag decides whether touching the arm hurts; "BossDamage" only during attacks.
-            i.tag = (frag) ? "BossDamage" : "BossNoDamage";
+            armCollider.tag = (frag) ? "BossDamage" : "BossNoDamage";
         }
     }
 
     void SetEnableArmColliders(bool frag)
     {
-        foreach (var i in Arm_Colliders)
+        foreach (var armCollider in Arm_Colliders)
         {
-            i.GetComponent<CapsuleCollider>().enabled = frag;
+            armCollider.GetComponent<CapsuleCollider>().enabled = frag;
         }
     }
 

@@ -389,14 +389,13 @@ public class DirectionCamera : MonoBehaviour
         float diff = 0.0f;
 
         Vector3 start_pos = transform.position;
-        Vector3 end_pos = endPos;
 
         while(diff < time)
         {
             diff += Time.deltaTime;
             float rate = diff / time;
 
-            transform.position = Vector3.Lerp(start_pos, end_pos, rate);
+            transform.position = Vector3.Lerp(start_pos, endPos, rate);
 
             yield return null;
         }
@@ -408,11 +407,10 @@ public class DirectionCamera : MonoBehaviour
         // level reached.
         if (frag)
         {
-            float rate2 = rate;
             while (true)
             {
-                rate2 += 0.2f;
-                girlMesh.material.SetColor("_EmissionColor", new Color(0.19f, 0.29f, 0.9f) * (rate2 * 20));
+                rate += 0.2f;
+                girlMesh.material.SetColor("_EmissionColor", new Color(0.19f, 0.29f, 0.9f) * (rate * 20));
                 yield return null;
             }
         }

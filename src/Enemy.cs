@@ -1019,8 +1019,6 @@ public class Enemy : MonoBehaviour
                 audioSource.PlayOneShot(enemyManager.voiceClips[1]);
                 agent.isStopped = true;
 
-                Vector3 tempVec = player.transform.position;
-
                 currentSeeingCharacter = playerObj;
 
                 // 注目中だった場合
@@ -1029,7 +1027,7 @@ public class Enemy : MonoBehaviour
                     StopCoroutine(turnNotice);
                 }
 
-                turnNotice = TurnNotice(tempVec, 5);
+                turnNotice = TurnNotice(player.transform.position, 5);
                 StartCoroutine(turnNotice);
                 moveState = MoveState.Notice;
             }
@@ -1244,12 +1242,12 @@ public class Enemy : MonoBehaviour
 
         // Actions are "Name#value" strings, e.g. "Wait#2.5" waits 2.5 s and "Turn#90" turns 90
         // degrees. float.Parse uses the current culture, so the decimal separator must match it.
-        string[] tempString = destination[destinationIndex].GetComponent<Destination>().actionList[actionIndex].Split('#');
-        switch (tempString[0])
+        string[] action = destination[destinationIndex].GetComponent<Destination>().actionList[actionIndex].Split('#');
+        switch (action[0])
         {
             case "Turn":
                 actionCommandState = ActionCommandState.Turn;
-                turnValue = float.Parse(tempString[1]);
+                turnValue = float.Parse(action[1]);
                 // The target is relative to the yaw at the moment the command starts, e.g. yaw 90
                 // with "Turn#-30" aims at 60.
                 rotationValue = Quaternion.Euler(0, transform.eulerAngles.y + turnValue, 0);
@@ -1257,7 +1255,7 @@ public class Enemy : MonoBehaviour
             case "Wait":
                 actionCommandState = ActionCommandState.Wait;
                 waitTime = 0;
-                waitValue = float.Parse(tempString[1]);
+                waitValue = float.Parse(action[1]);
                 break;
             case "Move":
                 actionCommandState = ActionCommandState.Move;

@@ -24,11 +24,11 @@ public class ErekiBall : MonoBehaviour {
         // The last hit tagged Ground sets the landing height; with none it stays 0.
         var raycastHits = Physics.RaycastAll(transform.position, -Vector3.up);
         
-        foreach(var i in raycastHits)
+        foreach(var hit in raycastHits)
         {
-            if(i.collider.CompareTag("Ground"))
+            if(hit.collider.CompareTag("Ground"))
             {
-                GroundPosY = i.point.y;
+                GroundPosY = hit.point.y;
             }
         }
 	}
