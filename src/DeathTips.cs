@@ -13,7 +13,7 @@ public class DeathTips : MonoBehaviour
 
     public bool isStop;
 
-    bool isSMT;
+    bool isTutorial;
     bool isG;
 
     float fadespeed = 1f;
@@ -37,7 +37,7 @@ public class DeathTips : MonoBehaviour
         if(GameObject.Find("StageManager_Tutorial") != null)
         {
             m_StageManager_Tutorial = FindObjectOfType<StageManager_Tutorial>();
-            isSMT = true;
+            isTutorial = true;
         }
 
         m_Girl = FindObjectOfType<Girl>();
@@ -51,8 +51,8 @@ public class DeathTips : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // isSMT is set once in Start, when an object named StageManager_Tutorial exists.
-        if(isSMT)
+        // isTutorial is set once in Start, when an object named StageManager_Tutorial exists.
+        if(isTutorial)
         {
             if (m_StageManager_Tutorial.Player_isDead)
             {

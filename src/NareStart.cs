@@ -37,7 +37,7 @@ public class NareStart : MonoBehaviour
     NareStartCollider m_NareStartCollider;
     PauseManager m_Pausemanager;
     EnemyManager m_EnemyManager;
-    Stage2_EnemyDeadCounter m_S2EDC;
+    Stage2_EnemyDeadCounter m_Stage2EnemyDeadCounter;
     // Use this for initialization
     void Start()
     {
@@ -48,7 +48,7 @@ public class NareStart : MonoBehaviour
         player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
         playercamera = FindObjectOfType<PlayerCamera>();
         m_NareStartCollider = FindObjectOfType<NareStartCollider>();
-        m_S2EDC = FindObjectOfType<Stage2_EnemyDeadCounter>();
+        m_Stage2EnemyDeadCounter = FindObjectOfType<Stage2_EnemyDeadCounter>();
         narecollder = GameObject.Find("NareStartCollider");
         count = 0.0f;
         narrationIndex = 0;
@@ -64,7 +64,7 @@ public class NareStart : MonoBehaviour
     void Update()
     {
 
-        if (m_S2EDC.countercheck == true)
+        if (m_Stage2EnemyDeadCounter.countercheck == true)
         {
             // Once the stage 2 enemy counter is complete, the trigger collider is disabled so the
             // narration cannot start.

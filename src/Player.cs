@@ -121,7 +121,7 @@ public class Player : MonoBehaviour//プレイヤーver,2　
     TutorialFade m_TutorialFade;
     TutorialManager m_TutorialManager;
     PlayerSound m_PlayerSound;
-    Stage2_EnemyDeadCounter m_S2EDC;
+    Stage2_EnemyDeadCounter m_Stage2EnemyDeadCounter;
     Girl s_Girl;
     EnemyAlpha m_EnemyAlpha;
     EnemyAlpha_Tutorial m_EnemyAlpha_Tutorial;
@@ -223,7 +223,7 @@ public class Player : MonoBehaviour//プレイヤーver,2　
         m_EnemyManager = FindObjectOfType<EnemyManager>();                          //enemymanager script
         m_Boss = FindObjectOfType<Boss>();                                          //boss script
         m_TutorialFade = FindObjectOfType<TutorialFade>();                          //tutorialfade script
-        m_S2EDC = FindObjectOfType<Stage2_EnemyDeadCounter>();                      //s2edc script
+        m_Stage2EnemyDeadCounter = FindObjectOfType<Stage2_EnemyDeadCounter>();                      //stage2_enemydeadcounter script
         s_Girl = FindObjectOfType<Girl>();                                          //girl script
         m_EnemyAlpha = FindObjectOfType<EnemyAlpha>();                              //enemyalpha script
         m_EnemyAlpha_Tutorial = FindObjectOfType<EnemyAlpha_Tutorial>();            //チュートリアル敵

@@ -107,7 +107,7 @@ public class PlayerTutorialH : MonoBehaviour
     TutorialFade m_TutorialFade;
     TutorialManager m_TutorialManager;
     PlayerSound m_PlayerSound;
-    Stage2_EnemyDeadCounter m_S2EDC;
+    Stage2_EnemyDeadCounter m_Stage2EnemyDeadCounter;
     GirlTutorialH s_Girl;
     EnemyAlpha m_EnemyAlpha;
     EnemyAlpha_Tutorial m_EnemyAlpha_Tutorial;
@@ -176,7 +176,7 @@ public class PlayerTutorialH : MonoBehaviour
         m_Boss = FindObjectOfType<Boss>();
         m_TutorialFade = FindObjectOfType<TutorialFade>();
         m_TutorialManager = FindObjectOfType<TutorialManager>();
-        m_S2EDC = FindObjectOfType<Stage2_EnemyDeadCounter>();
+        m_Stage2EnemyDeadCounter = FindObjectOfType<Stage2_EnemyDeadCounter>();
         s_Girl = FindObjectOfType<GirlTutorialH>();
         m_EnemyAlpha = FindObjectOfType<EnemyAlpha>();
         m_EnemyAlpha_Tutorial = FindObjectOfType<EnemyAlpha_Tutorial>();

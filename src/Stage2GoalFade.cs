@@ -16,11 +16,11 @@ public class Stage2GoalFade : MonoBehaviour
     public bool fadeStartEnd = false;
 
     Image image_;
-    Stage2_EnemyDeadCounter m_SEDC;
+    Stage2_EnemyDeadCounter m_Stage2EnemyDeadCounter;
     void Start()
     {
         image_ = GetComponent<Image>();
-        m_SEDC = FindObjectOfType<Stage2_EnemyDeadCounter>();
+        m_Stage2EnemyDeadCounter = FindObjectOfType<Stage2_EnemyDeadCounter>();
         red = image_.color.r;
         blue = image_.color.b;
         green = image_.color.g;
@@ -89,7 +89,7 @@ public class Stage2GoalFade : MonoBehaviour
 
     void FadeOut()
     {
-        if (m_SEDC.countercheck)
+        if (m_Stage2EnemyDeadCounter.countercheck)
         {
             alpha += Time.deltaTime / fadeoutSpped;
             SetAlpha();

@@ -18,7 +18,7 @@ public class StageManager : MonoBehaviour
     private bool m_Once = true;
 
     private DeathTips m_DeathTips;
-    private bool isthis = false;
+    private bool hasDeathTips = false;
 
     // Start is called before the first frame update
     void Start()
@@ -36,7 +36,7 @@ public class StageManager : MonoBehaviour
         if (GameObject.Find("DeathTips") != null)
         {
             m_DeathTips = FindObjectOfType<DeathTips>();
-            isthis = true;
+            hasDeathTips = true;
         }
     }
 
@@ -55,7 +55,7 @@ public class StageManager : MonoBehaviour
         else if (Player_isDead || IsTakeAwaySister)
         {
             // Restart waits for B, and only when a DeathTips object exists and reports isStop.
-            if (isthis && Input.GetButtonDown("ButtonB") && m_DeathTips.isStop)
+            if (hasDeathTips && Input.GetButtonDown("ButtonB") && m_DeathTips.isStop)
             {
                 GameOver();
             }

@@ -13,7 +13,7 @@ public class StageManager_Tutorial : MonoBehaviour
     public bool Player_isGoal { get; private set; }
     //シスターを引きずったかの判定
     public bool IsTakeAwaySister { get; private set; }
-    private bool isthis;
+    private bool hasDeathTips;
     //プレイヤーのゴールと倒れた時の確認
     private GameObject m_Player;
     //ゴールした際の処理
@@ -47,7 +47,7 @@ public class StageManager_Tutorial : MonoBehaviour
         if (GameObject.Find("DeathTips") != null)
         {
             m_DeathTips = FindObjectOfType<DeathTips>();
-            isthis = true;
+            hasDeathTips = true;
         }
     }
 
@@ -66,7 +66,7 @@ public class StageManager_Tutorial : MonoBehaviour
         }
         else if (Player_isDead == true || IsTakeAwaySister == true)
         {//倒れたか、シスターを引きずった判定
-            if (isthis == true)
+            if (hasDeathTips == true)
             {
                 // A retry needs both the B button and a DeathTips that reports it has stopped;
                 // scenes without DeathTips never reload here.

@@ -100,11 +100,11 @@ public class StageStart : MonoBehaviour
         narrationIndex = 0;
 
         //テキストを全部消す
-        foreach(Text text in text)
+        foreach(Text line in text)
         {
             // With an empty text array nothing is hidden here, and TextIn would then read
             // narrationTime[0] and text[0].
-            text.enabled = false;
+            line.enabled = false;
         }
     }
 

@@ -29,7 +29,7 @@ public class TipsUIFade : MonoBehaviour
     /// </summary>
     public bool TipsFadeEnd;   // DeathTips用
     private bool downend;      // 移行
-    private bool isthis;         // dethTipsであるか
+    private bool hasDeathTips;         // dethTipsであるか
 
     private GameObject SE_;     // FadeInSE
     private GameObject SE_2;    // FadeOutSE
@@ -74,7 +74,7 @@ public class TipsUIFade : MonoBehaviour
         if (GameObject.Find("DeathTips") != null)
         {
             m_DeathTips = FindObjectOfType<DeathTips>();
-            isthis = true;
+            hasDeathTips = true;
         }
         SE_ = GameObject.Find("SE");
         SE_2 = GameObject.Find("SE_2");
@@ -130,7 +130,7 @@ public class TipsUIFade : MonoBehaviour
                 // フラグフェードインさせる
                 upend = true;
                 // Stage1 and death tips wait for ButtonB. Other scenes close by timer. The order
-                // matters, because the NO_TUTORIAL check comes before isthis.
+                // matters, because the NO_TUTORIAL check comes before hasDeathTips.
                 if (GameObject.Find("Stage1") != null)
                 {
                     if (Input.GetButtonDown("ButtonB"))
@@ -149,7 +149,7 @@ public class TipsUIFade : MonoBehaviour
                         fadechack = true;
                     }
                 }
-                else if (isthis)
+                else if (hasDeathTips)
                 {
                     if (Input.GetButtonDown("ButtonB"))
                     {
