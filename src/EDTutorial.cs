@@ -45,9 +45,9 @@ public class EDTutorial : MonoBehaviour
         // gateOpen ends true only if every enemy passes the check; the first one that fails sets
         // it false and stops the loop. With an empty list it keeps its last value, false from
         // Start.
-        foreach (var i in enemies)
+        foreach (var enemy in enemies)
         {
-            if (i.GetComponent<Enemy_Tutorial>().GetIsDead && !i.GetComponent<Enemy_Tutorial>().GetDraggedSpawn)
+            if (enemy.GetComponent<Enemy_Tutorial>().GetIsDead && !enemy.GetComponent<Enemy_Tutorial>().GetDraggedSpawn)
             {
                 gateOpen = true;
             }

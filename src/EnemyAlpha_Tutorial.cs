@@ -232,8 +232,7 @@ public class EnemyAlpha_Tutorial : MonoBehaviour
     {
         // fadeWaitTime is counted in frames, not seconds; a value of 0 makes the step infinite or
         // NaN.
-        float increase = (nextAlpha - currentAlpha) / enemyManager.fadeWaitTime;
-        return increase;
+        return (nextAlpha - currentAlpha) / enemyManager.fadeWaitTime;
     }
 
     public float VisibleTime_

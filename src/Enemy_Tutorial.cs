@@ -473,8 +473,7 @@ public class Enemy_Tutorial : MonoBehaviour
         // 関数が二つあることから、開始時の設定と終了時の設定を区別
         animator.SetTrigger("Drag");
 
-        GameObject obj = girlObj;
-        obj.GetComponent<Animator>().SetBool("EnemyCheck", true);
+        girlObj.GetComponent<Animator>().SetBool("EnemyCheck", true);
 
         GameObject lookPoint = GameObject.Find("IKHand");
         if (lookPoint)
@@ -867,8 +866,8 @@ public class Enemy_Tutorial : MonoBehaviour
     {
         // Random.Range with ints excludes the maximum, so the +1 makes the range inclusive. (4, 6)
         // picks clip 4, 5 or 6.
-        int n = UnityEngine.Random.Range(audioIndexMin, audioIndexMax + 1);
-        audioSource.PlayOneShot(audio[n]);
+        int audioIndex = UnityEngine.Random.Range(audioIndexMin, audioIndexMax + 1);
+        audioSource.PlayOneShot(audio[audioIndex]);
     }
 
     // 当たり判定
@@ -1102,16 +1101,16 @@ public class Enemy_Tutorial : MonoBehaviour
         }
 
         // destinationに設定されているActionCommandStateを取得する
-        string[] str = destination[destinationIndex].GetComponent<Destination>().actionList[actionIndex].Split(new char[] { '#' });
+        string[] action = destination[destinationIndex].GetComponent<Destination>().actionList[actionIndex].Split(new char[] { '#' });
 
         // 取得したActionCommandStateの設定状態により、ActionCommandStateの
         // 値（actionCommandState）を変更する
-        switch (str[0])
+        switch (action[0])
         {
             // destinationに到着した時に方向転換させる
             case "Turn":
                 actionCommandState = ActionCommandState.Turn;
-                turnValue = float.Parse(str[1]);
+                turnValue = float.Parse(action[1]);
                 // The target is fixed once, relative to the yaw at the moment the command starts.
                 // A yaw of 30 with "Turn#90" aims at 120, however long the turn takes.
                 rotationValue = Quaternion.Euler(0, transform.eulerAngles.y + turnValue, 0);
@@ -1121,7 +1120,7 @@ public class Enemy_Tutorial : MonoBehaviour
             case "Wait":
                 actionCommandState = ActionCommandState.Wait;
                 waitTime = 0;
-                waitValue = float.Parse(str[1]);
+                waitValue = float.Parse(action[1]);
                 break;
 
             // destinationに到着した時にdestinationを変更させる、

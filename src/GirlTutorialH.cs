@@ -166,7 +166,7 @@ public class GirlTutorialH : MonoBehaviour
         }
         var target = m_Player.transform.position;
         transform.LookAt(target);
-        Vector3 targetling = m_PlayerObj.TransformPoint(GirlPos);
+        Vector3 targetPosition = m_PlayerObj.TransformPoint(GirlPos);
         // While running and holding, mass 1 lets the body be dragged along; mass 200 after release
         // makes her hard to push.
         if (m_PlayerSC.playerRunChack == true && m_PlayerSC.ikActive == true)
@@ -178,7 +178,7 @@ public class GirlTutorialH : MonoBehaviour
             }
             // Follows the point GirlPos in the player's local space, for example 2.4 units to the
             // player's side and 1.88 behind with the default value.
-            transform.position = Vector3.SmoothDamp(transform.position, targetling, ref velocity, smoothTime);
+            transform.position = Vector3.SmoothDamp(transform.position, targetPosition, ref velocity, smoothTime);
         }
         else if (m_PlayerSC.ikActive == false)
         {

@@ -232,19 +232,19 @@ public class Girl_Tutorial : MonoBehaviour
         }
 
         //プレイヤーのポジションを取る
-        Vector3 Playe_rPos = m_Player.transform.position;
+        Vector3 playerPos = m_Player.transform.position;
 
         //プレイヤーのポジションを見る
-        transform.LookAt(Playe_rPos);
+        transform.LookAt(playerPos);
 
         //女の子はプレイヤーの横に座る
-        Vector3 walPos = m_PlayerObj.TransformPoint(GirlPos);
+        Vector3 targetPosition = m_PlayerObj.TransformPoint(GirlPos);
 
         //プレイヤーは動いているとき
         if (m_PlayerSC.playerRunChack)
         {
             //方向
-            transform.position = Vector3.SmoothDamp(transform.position, walPos, ref velocity, smoothTime * Time.deltaTime);
+            transform.position = Vector3.SmoothDamp(transform.position, targetPosition, ref velocity, smoothTime * Time.deltaTime);
         }
 
         //回転

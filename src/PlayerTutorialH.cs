@@ -309,7 +309,6 @@ public class PlayerTutorialH : MonoBehaviour
             m_Animator.SetBool("NoWork", false);
         }
 
-        Vector3 temp = RPCamera.position - transform.position;      //座標を揃えるための変数
         if (m_PlayerCamera.slerpCounter <= 0.0f)
         {
             resetRotation = Quaternion.LookRotation(transform.forward, transform.up);
@@ -570,9 +569,9 @@ public class PlayerTutorialH : MonoBehaviour
         downEndCounter += 0.1f;
 
         Vector3 cameraForward = Vector3.Scale(Camera.main.transform.forward, new Vector3(1, 0, 1)).normalized;
-        Vector3 resultVelocity = cameraForward * L_stickY + Camera.main.transform.right * L_stickX;
+        Vector3 leftstick = cameraForward * L_stickY + Camera.main.transform.right * L_stickX;
 
-        m_Rigidbody.velocity = -resultVelocity + new Vector3(m_Rigidbody.velocity.x, 2, 0);
+        m_Rigidbody.velocity = -leftstick + new Vector3(m_Rigidbody.velocity.x, 2, 0);
 
         if (downEndCounter >= 4)
             m_Rigidbody.velocity = startVelocity;
@@ -685,11 +684,11 @@ public class PlayerTutorialH : MonoBehaviour
             //プレイヤー移動
             Vector3 cameraForward = Vector3.Scale(Camera.main.transform.forward, new Vector3(1, 0, 1)).normalized;
 
-            Vector3 resultVelocity = cameraForward * L_stickY + Camera.main.transform.right * L_stickX;
-            Vector3 resultVelocity2 = cameraForward * moveZ + Camera.main.transform.right * moveX;
+            Vector3 leftstick = cameraForward * L_stickY + Camera.main.transform.right * L_stickX;
+            Vector3 moveInput = cameraForward * moveZ + Camera.main.transform.right * moveX;
             // Either input moves and turns the player: an idle one takes the other's direction.
-            if (resultVelocity == Vector3.zero) resultVelocity = resultVelocity2;
-            if (resultVelocity2 == Vector3.zero) resultVelocity2 = resultVelocity;
+            if (leftstick == Vector3.zero) leftstick = moveInput;
+            if (moveInput == Vector3.zero) moveInput = leftstick;
 
             // A step ray hits terrain: a gentle face (≤ slopeLimit) or a steep one with nothing at
             // knee height (0.3 up) counts as climbable.
@@ -701,33 +700,33 @@ public class PlayerTutorialH : MonoBehaviour
                     // lift the body over the step.
                     if (Physics.Linecast(m_headRayPoint.position, m_headRayPoint.position + m_headRayPoint.forward * headDistance, out headHit, LayerMask.GetMask("Terrain")) && Physics.Linecast(m_headRayPoint.position, m_headRayPoint.position + m_headRayPoint.right * headDistance, out headHit, LayerMask.GetMask("Terrain")) && Physics.Linecast(m_headRayPoint.position, m_headRayPoint.position + (-m_headRayPoint.right) * headDistance, out headHit, LayerMask.GetMask("Terrain")))
                     {
-                        m_Rigidbody.velocity = resultVelocity * speed_ + new Vector3(0, m_Rigidbody.velocity.y, 0);
-                        m_Rigidbody.velocity = resultVelocity2 * speed_ + new Vector3(0, m_Rigidbody.velocity.y, 0);
+                        m_Rigidbody.velocity = leftstick * speed_ + new Vector3(0, m_Rigidbody.velocity.y, 0);
+                        m_Rigidbody.velocity = moveInput * speed_ + new Vector3(0, m_Rigidbody.velocity.y, 0);
                     }
                     else
                     {
-                        m_Rigidbody.velocity = resultVelocity * speed_ + new Vector3(0, m_Rigidbody.velocity.y + 0.3f, 0);
-                        m_Rigidbody.velocity = resultVelocity2 * speed_ + new Vector3(0, m_Rigidbody.velocity.y, 0);
+                        m_Rigidbody.velocity = leftstick * speed_ + new Vector3(0, m_Rigidbody.velocity.y + 0.3f, 0);
+                        m_Rigidbody.velocity = moveInput * speed_ + new Vector3(0, m_Rigidbody.velocity.y, 0);
                     }
                 }
             else
             {
-                m_Rigidbody.velocity = resultVelocity * speed_;
-                m_Rigidbody.velocity = resultVelocity2 * speed_;
+                m_Rigidbody.velocity = leftstick * speed_;
+                m_Rigidbody.velocity = moveInput * speed_;
             }
             }
             else
             {
-                m_Rigidbody.velocity = resultVelocity * speed_ + new Vector3(0, m_Rigidbody.velocity.y, 0);
-                m_Rigidbody.velocity = resultVelocity2 * speed_ + new Vector3(0, m_Rigidbody.velocity.y, 0);
+                m_Rigidbody.velocity = leftstick * speed_ + new Vector3(0, m_Rigidbody.velocity.y, 0);
+                m_Rigidbody.velocity = moveInput * speed_ + new Vector3(0, m_Rigidbody.velocity.y, 0);
             }
 
             // LookRotation is applied only for non-zero input, so the facing holds when the stick
             // is released.
-            if (resultVelocity != Vector3.zero || resultVelocity2 != Vector3.zero)
+            if (leftstick != Vector3.zero || moveInput != Vector3.zero)
             {
-                transform.rotation = Quaternion.LookRotation(resultVelocity);
-                transform.rotation = Quaternion.LookRotation(resultVelocity2);
+                transform.rotation = Quaternion.LookRotation(leftstick);
+                transform.rotation = Quaternion.LookRotation(moveInput);
             }
 
             Debug.DrawLine(m_SlopeRayPoint.position, m_SlopeRayPoint.position + m_SlopeRayPoint.forward * stepDistance, Color.red, 0f, true);

@@ -347,9 +347,6 @@ public class Player_Tutorial : MonoBehaviour
             m_Animator.SetBool("NoWork", false);
         }
 
-        // directionToTarget is computed but not read afterwards.
-        var directionToTarget = RPCamera.position - transform.position;
-
         // resetRotation is refreshed only while the camera's slerpCounter is zero or below, so it
         // holds the last facing from before the camera began its slerp.
         if (m_PlayerCamera.slerpCounter <= 0f)
