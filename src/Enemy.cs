@@ -641,8 +641,8 @@ public class Enemy : MonoBehaviour
                 if (!player.gameObject.GetComponent<AudioSource>().isPlaying)
                 {
                     // Integer Random.Range excludes the max, so this picks sound 5 or 6.
-                    int num = Random.Range(5, 7);
-                    player.gameObject.GetComponent<AudioSource>().PlayOneShot(player.gameObject.GetComponent<PlayerSound>().sounds[num]);
+                    int soundIndex = Random.Range(5, 7);
+                    player.gameObject.GetComponent<AudioSource>().PlayOneShot(player.gameObject.GetComponent<PlayerSound>().sounds[soundIndex]);
                 }
 
 

@@ -248,8 +248,7 @@ public class EnemyAlpha : MonoBehaviour
     /// </summary>
     private float FadeTimeCulculate(float currentAlpha, float nextAlpha)
     {
-        float increase = (nextAlpha-currentAlpha)/enemyManager.fadeWaitTime;
-        return increase;
+        return (nextAlpha-currentAlpha)/enemyManager.fadeWaitTime;
     }
 
     public float VisibleTime_
