@@ -5,9 +5,6 @@ using UnityEngine;
 /// </summary>
 public class ElrorelTest : MonoBehaviour
 {
-    public ElrorelTest()
-    {
-    }
     // Start is called before the first frame update
     void Start()
     {

@@ -48,13 +48,13 @@ public class FadeInDemo : MonoBehaviour
         FadeIn(fadecounter);
     }
 
-    void FadeIn(float x)
+    void FadeIn(float fadeStart)
     {
         //デルタタイムの追加
         delta_time += 0.1f * Time.deltaTime;
 
         //デルタタイムがfadecounter(任意に調整してくだされ)秒になったら
-        if(delta_time >= x)
+        if(delta_time >= fadeStart)
         {
             //だんだん濃くさせるための追加
             alpha += Time.deltaTime / fadespeed;

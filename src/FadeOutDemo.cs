@@ -48,13 +48,13 @@ public class FadeOutDemo : MonoBehaviour
         FadeOut(fadecounter);
     }
 
-    void FadeOut(float x)
+    void FadeOut(float fadeStart)
     {
         //デルタタイムの追加
         delta_time += 0.1f * Time.deltaTime;
 
         //デルタタイムがfadecounter(任意に調整してくだされ)秒になったら
-        if (delta_time >= x)
+        if (delta_time >= fadeStart)
         {
             //だんだん薄くさせるための追加
             // fadespeed is the seconds for a full fade, as in FadeInDemo.

@@ -46,13 +46,13 @@ public class FadeOutInDemo : MonoBehaviour
         FadeOut(fadecounter);
     }
 
-    void FadeOut(float x)
+    void FadeOut(float fadeStart)
     {
         //デルタタイムの追加
         delta_time += 0.1f * Time.deltaTime;
 
         //デルタタイムがfadecounter(任意に調整してくだされ)秒になったら
-        if (delta_time >= x && !fadecheck)
+        if (delta_time >= fadeStart && !fadecheck)
         {
             //だんだん薄くさせるための追加
             alpha -= Time.deltaTime / fadespeed;

@@ -391,8 +391,6 @@ void Start()
             m_Animator.SetBool("NoWork",false);
         }
 
-        var resetCamera = RPCamera.position - transform.position;
-
         if (m_PlayerCamera.slerpCounter <= 0)
         {
             // The rotation is stored only once the camera slerp has finished, so a blend in
@@ -566,11 +564,11 @@ void Start()
     {
             m_Rigidbody.velocity = startVelocity;
             downEndCounter += 0.1f;
-            Vector3 move = Vector3.Scale(Camera.main.transform.forward, new Vector3(1, 0, 1)).normalized;
-            Vector3 move2 = move * L_stickY + Camera.main.transform.right * L_stickX;
+            Vector3 forward = Vector3.Scale(Camera.main.transform.forward, new Vector3(1, 0, 1)).normalized;
+            Vector3 leftstick = forward * L_stickY + Camera.main.transform.right * L_stickX;
             // The body is pushed upward at 2 and backward against the stick direction, with z
             // cleared.
-            m_Rigidbody.velocity = -move2 + new Vector3(m_Rigidbody.velocity.x, 2f, 0f);
+            m_Rigidbody.velocity = -leftstick + new Vector3(m_Rigidbody.velocity.x, 2f, 0f);
 
             // At 0.1 per fixed step, 4 is reached after about 40 steps. From then on velocity is
             // zeroed each step until Down returns to MOVE.
@@ -672,10 +670,10 @@ void Start()
         // units per second: the physics step applies the time. Example: axis 1, moveSpeed 2.5,
         // nokeepSpeed 1.1 gives 2.75 units per second.
         Vector3 moveForward = Vector3.Scale(Camera.main.transform.forward, new Vector3(1, 0, 1)).normalized;
-        Vector3 move2L = moveForward * L_stickY + Camera.main.transform.right * L_stickX;
-        Vector3 move2K = moveForward * moveZ + Camera.main.transform.right * moveX;
+        Vector3 leftstick = moveForward * L_stickY + Camera.main.transform.right * L_stickX;
+        Vector3 moveInput = moveForward * moveZ + Camera.main.transform.right * moveX;
         // With no key pressed, the stick's direction is kept by the velocity lines below.
-        if (move2K == Vector3.zero) move2K = move2L;
+        if (moveInput == Vector3.zero) moveInput = leftstick;
         // Looks ahead by stepDistance for Terrain only. If nothing is hit, the last branch keeps
         // the current vertical velocity so gravity still applies.
         if(Physics.Linecast(m_SlopeRayPoint.position, m_SlopeRayPoint.position + m_SlopeRayPoint.forward * stepDistance, out slopeHit, LayerMask.GetMask(new string[] { "Terrain" })))
@@ -696,41 +694,41 @@ void Start()
                   && Physics.Linecast(m_headRayPoint.position,m_headRayPoint.position + -m_headRayPoint.right * headDistance, out headHit,LayerMask.GetMask(new string[] { "Terrain" })
                 ))
               {
-                  m_Rigidbody.velocity = (move2L * speed_) + new Vector3(0, m_Rigidbody.velocity.y, 0);
+                  m_Rigidbody.velocity = (leftstick * speed_) + new Vector3(0, m_Rigidbody.velocity.y, 0);
                   // This assignment replaces the one above it, so the velocity kept is the one
-                  // built from move2K (the Horizontal/Vertical axes, or the stick when no key is
+                  // built from moveInput (the Horizontal/Vertical axes, or the stick when no key is
                   // pressed).
-                  m_Rigidbody.velocity = (move2K * speed_) + new Vector3(0, m_Rigidbody.velocity.y, 0);
+                  m_Rigidbody.velocity = (moveInput * speed_) + new Vector3(0, m_Rigidbody.velocity.y, 0);
               }
               else
               {
-                  m_Rigidbody.velocity = (move2L * speed_) + new Vector3(0, m_Rigidbody.velocity.y + 0.3f, 0);
-                  m_Rigidbody.velocity = (move2K * speed_) + new Vector3(0, m_Rigidbody.velocity.y, 0);
+                  m_Rigidbody.velocity = (leftstick * speed_) + new Vector3(0, m_Rigidbody.velocity.y + 0.3f, 0);
+                  m_Rigidbody.velocity = (moveInput * speed_) + new Vector3(0, m_Rigidbody.velocity.y, 0);
               }
           }
           else
           {
               // The surface ahead is too steep and blocked at knee height. Vertical velocity is
               // dropped here, so the body neither climbs nor falls while pressed against it.
-              m_Rigidbody.velocity = move2L * speed_;
-              m_Rigidbody.velocity = move2K * speed_;
+              m_Rigidbody.velocity = leftstick * speed_;
+              m_Rigidbody.velocity = moveInput * speed_;
           }
         }
         else
         {
-            m_Rigidbody.velocity = move2L * speed_ + new Vector3(0, m_Rigidbody.velocity.y, 0);
-            m_Rigidbody.velocity = move2K * speed_ + new Vector3(0, m_Rigidbody.velocity.y, 0);
+            m_Rigidbody.velocity = leftstick * speed_ + new Vector3(0, m_Rigidbody.velocity.y, 0);
+            m_Rigidbody.velocity = moveInput * speed_ + new Vector3(0, m_Rigidbody.velocity.y, 0);
         }
-        if (move2L != Vector3.zero)
+        if (leftstick != Vector3.zero)
         {
             // A zero vector would give LookRotation no direction, so rotation is skipped when
             // there is no input.
-            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(move2L), quaternionSpeed * Time.deltaTime);
+            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(leftstick), quaternionSpeed * Time.deltaTime);
         }
 
-        if (move2K != Vector3.zero)
+        if (moveInput != Vector3.zero)
         {
-            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(move2K), quaternionSpeed * Time.deltaTime);
+            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(moveInput), quaternionSpeed * Time.deltaTime);
         }
 
         Debug.DrawLine(m_SlopeRayPoint.position, m_SlopeRayPoint.position + m_SlopeRayPoint.forward * stepDistance, Color.red, 0f, true);

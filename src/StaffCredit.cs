@@ -72,17 +72,17 @@ public class StaffCredit : MonoBehaviour
             yield return new WaitForSeconds(FadeTime);
         }
 
-        float IMr = m_Image.color.r;
-        float IMg = m_Image.color.g;
-        float IMb = m_Image.color.b;
-        float IMa = m_Image.color.a;
+        float red = m_Image.color.r;
+        float green = m_Image.color.g;
+        float blue = m_Image.color.b;
+        float alpha = m_Image.color.a;
 
         // Takes about one second from full alpha to zero; Clamp01 makes the loop end exactly at 0.
-        while (IMa > 0)
+        while (alpha > 0)
         {
-            IMa -= Time.deltaTime / 1f;
-            IMa = Mathf.Clamp01(IMa);
-            m_Image.color = new Color(IMr, IMg, IMb, IMa);
+            alpha -= Time.deltaTime / 1f;
+            alpha = Mathf.Clamp01(alpha);
+            m_Image.color = new Color(red, green, blue, alpha);
 
             yield return null;
         }
