@@ -98,7 +98,7 @@ public class Enemy : MonoBehaviour
         isCollide = false;
         draggedSpawn = false;
         audioSource = GetComponent<AudioSource>();
-        RandomSE(4, 6, enemyManager.voiceClips);
+        RandomSE((int)EnemyVoiceNumber.Walk01, (int)EnemyVoiceNumber.Walk03, enemyManager.voiceClips);
 
         // Caches the agent's stopped flag so a pause from EnemyManager (which forces isStopped)
         // can restore the exact value afterwards.
@@ -252,7 +252,7 @@ public class Enemy : MonoBehaviour
 
         AudioCheck(() =>
         {
-            RandomSE(4, 6, enemyManager.voiceClips);
+            RandomSE((int)EnemyVoiceNumber.Walk01, (int)EnemyVoiceNumber.Walk03, enemyManager.voiceClips);
         });
 
         // 探索してプレイヤーサイドを見つけたとき
@@ -277,7 +277,7 @@ public class Enemy : MonoBehaviour
             turn = TurnCoroutine(currentSeeingCharacter, enemyManager.vigilanceRotationSpeed);
             StartCoroutine(turn);
 
-            audioSource.PlayOneShot(enemyManager.voiceClips[1]);
+            audioSource.PlayOneShot(enemyManager.voiceClips[(int)EnemyVoiceNumber.Discovery]);
             moveState = MoveState.Vigilance;
         }
 
@@ -426,7 +426,7 @@ public class Enemy : MonoBehaviour
     {
         AudioCheck(() =>
         {
-            audioSource.PlayOneShot(enemyManager.voiceClips[0]);
+            audioSource.PlayOneShot(enemyManager.voiceClips[(int)EnemyVoiceNumber.Afraid]);
         });
 
         // 見失った場合や声をかけられた場合、距離が離れていた場合、通常状態に移行
@@ -488,7 +488,7 @@ public class Enemy : MonoBehaviour
             eyeFade.FlashEye();
             animator.SetTrigger("Vigilance");
 
-            audioSource.PlayOneShot(enemyManager.voiceClips[1]);
+            audioSource.PlayOneShot(enemyManager.voiceClips[(int)EnemyVoiceNumber.Discovery]);
             moveState = MoveState.Vigilance;
         }
     }
@@ -531,7 +531,7 @@ public class Enemy : MonoBehaviour
             {
                 if (moveState != MoveState.Afraid)
                 {
-                    audioSource.PlayOneShot(enemyManager.voiceClips[0]);
+                    audioSource.PlayOneShot(enemyManager.voiceClips[(int)EnemyVoiceNumber.Afraid]);
 
                     // 注目中だった場合
                     if (turnNotice != null)
@@ -617,7 +617,7 @@ public class Enemy : MonoBehaviour
             obj.transform.LookAt(eyePoint);
         }
 
-        audioSource.PlayOneShot(enemyManager.audioClips[4]);
+        audioSource.PlayOneShot(enemyManager.audioClips[(int)EnemyAudioNumber.TakeSister]);
 
         handIK = true;
         moveState = MoveState.Drag;
@@ -887,7 +887,7 @@ public class Enemy : MonoBehaviour
     {
         if (inner)
         {
-            RandomSE(2, 3, enemyManager.voiceClips);
+            RandomSE((int)EnemyVoiceNumber.Death01, (int)EnemyVoiceNumber.Death02, enemyManager.voiceClips);
         }
 
         deadEffectClone = Instantiate(enemyManager.deadEffect, transform.position, transform.rotation);
@@ -915,7 +915,7 @@ public class Enemy : MonoBehaviour
         respawnWait = respawnTime;
         agent.isStopped = true;
         enemyAlpha.AlphaVisibleStateChange(0f, VisibleState.Invisible);
-        audioSource.PlayOneShot(enemyManager.audioClips[1]);
+        audioSource.PlayOneShot(enemyManager.audioClips[(int)EnemyAudioNumber.EnemyDeath]);
 
         animator.SetTrigger("Stand");
     }
@@ -962,7 +962,7 @@ public class Enemy : MonoBehaviour
         {
             transform.position = firstPosition;
             Initialize();
-            audioSource.PlayOneShot(enemyManager.audioClips[3]);
+            audioSource.PlayOneShot(enemyManager.audioClips[(int)EnemyAudioNumber.Respawn]);
             agent.isStopped = false;
             isDead = false;
             renderer[0].enabled = true;
@@ -1009,14 +1009,14 @@ public class Enemy : MonoBehaviour
                 StopCoroutine(enemyAlpha.fadeCoroutine);
             }
 
-            audioSource.PlayOneShot(enemyManager.audioClips[2]);
+            audioSource.PlayOneShot(enemyManager.audioClips[(int)EnemyAudioNumber.Materialize]);
             enemyAlpha.AlphaVisibleStateChange(1f, VisibleState.Visible);
             enemyAlpha.VisibleTime_ = 0;
 
             // プレイヤーの方を向いて、追跡状態に移行
             if (moveState == MoveState.NormalMove || moveState == MoveState.CantSee)
             {
-                audioSource.PlayOneShot(enemyManager.voiceClips[1]);
+                audioSource.PlayOneShot(enemyManager.voiceClips[(int)EnemyVoiceNumber.Discovery]);
                 agent.isStopped = true;
 
                 currentSeeingCharacter = playerObj;

@@ -136,7 +136,7 @@ public class Enemy_Tutorial : MonoBehaviour
         draggedSpawn = false;
 
         audioSource = GetComponent<AudioSource>();
-        RandomSE(4, 6, enemyManager.voiceClips); // つぶやき
+        RandomSE((int)EnemyVoiceNumber.Walk01, (int)EnemyVoiceNumber.Walk03, enemyManager.voiceClips); // つぶやき
     }
 
     private void Update()
@@ -222,7 +222,7 @@ public class Enemy_Tutorial : MonoBehaviour
         // 目的地で行うコマンドの更新
         ActionCommandUpdate();
 
-        AudioCheck(() => { RandomSE(4, 6, enemyManager.voiceClips); }); // つぶやき
+        AudioCheck(() => { RandomSE((int)EnemyVoiceNumber.Walk01, (int)EnemyVoiceNumber.Walk03, enemyManager.voiceClips); }); // つぶやき
 
         if (tutorialManager.GIRLHANDTUTORIAL)
         {
@@ -352,7 +352,7 @@ public class Enemy_Tutorial : MonoBehaviour
     // 恐れて動けない
     private void Afraid()
     {
-        AudioCheck(() => { audioSource.PlayOneShot(enemyManager.voiceClips[0]); }); // 恐れる
+        AudioCheck(() => { audioSource.PlayOneShot(enemyManager.voiceClips[(int)EnemyVoiceNumber.Afraid]); }); // 恐れる
 
         if (!eyeFade.IsIntensityGreaterZero())
         {
@@ -388,7 +388,7 @@ public class Enemy_Tutorial : MonoBehaviour
 
             eyeFade.FlashEye();
             animator.SetTrigger("Vigilance");
-            audioSource.PlayOneShot(enemyManager.voiceClips[1]); // 発見
+            audioSource.PlayOneShot(enemyManager.voiceClips[(int)EnemyVoiceNumber.Discovery]); // 発見
 
             moveState = MoveState.Vigilance;
         }
@@ -428,7 +428,7 @@ public class Enemy_Tutorial : MonoBehaviour
             {
                 // The moveState check means this block runs only on entering Afraid, so the voice
                 // and timer reset happen once.
-                audioSource.PlayOneShot(enemyManager.voiceClips[0]);
+                audioSource.PlayOneShot(enemyManager.voiceClips[(int)EnemyVoiceNumber.Afraid]);
 
                 if (turnNotice != null)
                 {
@@ -481,7 +481,7 @@ public class Enemy_Tutorial : MonoBehaviour
             lookPoint.transform.LookAt(eyePoint);
         }
 
-        audioSource.PlayOneShot(enemyManager.audioClips[4]); // 捕まる
+        audioSource.PlayOneShot(enemyManager.audioClips[(int)EnemyAudioNumber.TakeSister]); // 捕まる
 
         // 動きを捕まれた状態に収束
         moveState = MoveState.Drag;
@@ -759,7 +759,7 @@ public class Enemy_Tutorial : MonoBehaviour
     private void Die(float respawnTime, bool draggedSpawn_)
     {
         // This picks voice clip 2 or 3.
-        RandomSE(2, 3, enemyManager.voiceClips); // 苦しむ
+        RandomSE((int)EnemyVoiceNumber.Death01, (int)EnemyVoiceNumber.Death02, enemyManager.voiceClips); // 苦しむ
 
         // ブラックホールｱｲﾃﾑを生成
         deadEffectClone = Instantiate(enemyManager.deadEffect, transform.position, transform.rotation);
@@ -789,7 +789,7 @@ public class Enemy_Tutorial : MonoBehaviour
 
         enemyAlpha.AlphaVisibleStateChange(0f, VisibleState.Invisible);
 
-        audioSource.PlayOneShot(enemyManager.audioClips[1]); // 死ぬ
+        audioSource.PlayOneShot(enemyManager.audioClips[(int)EnemyAudioNumber.EnemyDeath]); // 死ぬ
 
         animator.SetTrigger("Stand");
     }
@@ -837,7 +837,7 @@ public class Enemy_Tutorial : MonoBehaviour
             transform.position = firstPosition;
             // 各値の初期化
             Initialize();
-            audioSource.PlayOneShot(enemyManager.audioClips[3]); // リスポーン
+            audioSource.PlayOneShot(enemyManager.audioClips[(int)EnemyAudioNumber.Respawn]); // リスポーン
 
             // 再開
             agent.isStopped = false;
@@ -896,7 +896,7 @@ public class Enemy_Tutorial : MonoBehaviour
             {
                 StopCoroutine(enemyAlpha.fadeCoroutine);
             }
-            audioSource.PlayOneShot(enemyManager.audioClips[2]);
+            audioSource.PlayOneShot(enemyManager.audioClips[(int)EnemyAudioNumber.Materialize]);
             enemyAlpha.AlphaVisibleStateChange(1.0f, VisibleState.Visible);
             enemyAlpha.VisibleTime_ = 0;
         }
