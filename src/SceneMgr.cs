@@ -27,7 +27,7 @@ public class SceneMgr : MonoBehaviour
         if (Instance == null)
         {
             // Searched lazily. Stays null and logs an error when no SceneMgr exists.
-            Instance = (SceneMgr)FindObjectOfType(typeof(SceneMgr));
+            Instance = FindObjectOfType<SceneMgr>();
 
             if (Instance == null)
             {

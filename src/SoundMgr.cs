@@ -84,7 +84,7 @@ public class SoundMgr : MonoBehaviour
     // logging.
     if (Instance == null)
     {
-      Instance = (SoundMgr)FindObjectOfType(typeof(SoundMgr));
+      Instance = FindObjectOfType<SoundMgr>();
 
       if (Instance == null)
       {
